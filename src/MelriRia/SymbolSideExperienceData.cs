@@ -1,0 +1,32 @@
+namespace MelriRia
+{
+    /// <summary>
+    /// Snapshot of side bar progress for display; progress runs from 0 to 1.
+    /// </summary>
+    public class SymbolSideExperienceData
+    {
+
+        public SymbolSideExperienceData(long currentReward, float progress, int numberOfSymbolsCollected, int numberOfSymbolsToCollect, int nextNumberOfSymbolsToCollect, string symbolToCollect, string nextSymbolToCollect)
+        {
+            this.currentReward = currentReward;
+            this.progress = progress;
+            this.numberOfSymbolsCollected = numberOfSymbolsCollected;
+            this.numberOfSymbolsToCollect = numberOfSymbolsToCollect;
+            this.nextNumberOfSymbolsToCollect = nextNumberOfSymbolsToCollect;
+            this.symbolToCollect = symbolToCollect;
+            this.nextSymbolToCollect = nextSymbolToCollect;
+        }
+
+        /// <summary>
+        /// Not set by the constructor, so it stays false unless a caller sets it.
+        /// </summary>
+        public bool progressComplete { get; set; }
+        public string symbolToCollect { get; private set; }
+        public string nextSymbolToCollect { get; private set; }
+        public long currentReward { get; private set; }
+        public float progress { get; private set; }
+        public int numberOfSymbolsCollected { get; private set; }
+        public int numberOfSymbolsToCollect { get; private set; }
+        public int nextNumberOfSymbolsToCollect { get; private set; }
+    }
+}
