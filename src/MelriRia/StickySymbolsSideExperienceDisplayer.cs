@@ -1,5 +1,4 @@
 using UnityEngine;
-using FruitGame;
 using System;
 using System.Collections.Generic;
 

@@ -1,0 +1,10 @@
+namespace MelriRia
+{
+	public enum BIG_WIN_TYPE
+	{
+		NONE,
+		BIG_WIN,
+		MEGA_WIN,
+		ULTRA_WIN
+	}
+}

@@ -1,0 +1,19 @@
+using System;
+using UnityEngine;
+
+namespace MelriRia.Bonuses
+{
+	/// <summary>
+	/// Base of the bonus games: StartBonus runs the game and hands the won score to onBonusEnd.
+	/// </summary>
+	public abstract class AbstractBonus : MonoBehaviour
+	{
+		public abstract void StartBonus(int scoreAmount, Action<int> onBonusEnd);
+
+		public virtual BonusType getBonusType()
+		{
+			// placeholder: filled by issue 25
+			return default(BonusType);
+		}
+	}
+}

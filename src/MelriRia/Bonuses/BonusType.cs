@@ -1,0 +1,7 @@
+namespace MelriRia.Bonuses
+{
+	public enum BonusType
+	{
+		SKILL
+	}
+}

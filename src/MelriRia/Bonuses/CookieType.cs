@@ -1,0 +1,8 @@
+namespace MelriRia.Bonuses
+{
+	public enum CookieType
+	{
+		VIP,
+		END
+	}
+}

@@ -1,0 +1,9 @@
+namespace MelriRia
+{
+	public class CoinStoreManager
+	{
+		public delegate void OnStorePurchase();
+
+		public delegate void OnCoinStoreClosed();
+	}
+}

@@ -1,0 +1,9 @@
+namespace MelriRia
+{
+	public interface IBackgroundChanger
+	{
+		void ChangeBackground();
+
+		void RestoreBackground();
+	}
+}

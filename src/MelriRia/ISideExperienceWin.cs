@@ -1,0 +1,7 @@
+namespace MelriRia
+{
+	public interface ISideExperienceWin : IWin
+	{
+		SIDE_WIN_TYPE getSideWinType();
+	}
+}

@@ -1,0 +1,9 @@
+namespace MelriRia
+{
+	public interface IWin
+	{
+		WIN_TYPE getWinType();
+
+		long getWinAmount();
+	}
+}

@@ -1,0 +1,12 @@
+namespace MelriRia
+{
+	public class Jackpot
+	{
+		public readonly int totalBet;
+
+		public Jackpot(int totalBet)
+		{
+			this.totalBet = totalBet;
+		}
+	}
+}

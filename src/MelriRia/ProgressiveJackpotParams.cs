@@ -1,0 +1,8 @@
+namespace MelriRia
+{
+	public class ProgressiveJackpotParams
+	{
+		public eJackpotType jackpotType;
+		public int minimumBet;
+	}
+}

@@ -1,0 +1,7 @@
+namespace MelriRia
+{
+	public enum SPIN_RESULT_TYPE
+	{
+		SINGLE
+	}
+}

@@ -1,0 +1,7 @@
+namespace MelriRia
+{
+	public enum WIN_TYPE
+	{
+		SIDE_EXPERIENCE
+	}
+}

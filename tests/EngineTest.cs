@@ -1,0 +1,21 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts on an empty scene: the engine stand-in is static, so tests run one at a time.</summary>
+public abstract class EngineTest : IDisposable
+{
+	protected EngineTest() { Host.Reset(); }
+
+	public void Dispose() { Host.Reset(); }
+
+	/// <summary>A new object under the given parent, as a prefab would hold it.</summary>
+	protected static GameObject Child(GameObject parent, string name)
+	{
+		GameObject child = new GameObject(name);
+		child.transform.SetParent(parent.transform, false);
+		return child;
+	}
+}
