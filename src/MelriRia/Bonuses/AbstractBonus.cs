@@ -12,8 +12,8 @@ namespace MelriRia.Bonuses
 
 		public virtual BonusType getBonusType()
 		{
-			// placeholder: filled by issue 25
-			return default(BonusType);
+			// SKILL is the only kind the project names.
+			return BonusType.SKILL;
 		}
 	}
 }
