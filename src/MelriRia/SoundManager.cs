@@ -20,6 +20,7 @@ namespace MelriRia
 		private AudioSource backgroundSource;
 		private AudioSource secondaryBackgroundSource;
 		private readonly Dictionary<string, float> lastPlayTimeByKey = new Dictionary<string, float>();
+		private readonly Dictionary<AudioSource, GoTween> fadeBySource = new Dictionary<AudioSource, GoTween>();
 
 		public static SoundManager sharedManager()
 		{
@@ -97,6 +98,7 @@ namespace MelriRia
 
 		public void playSpinSound()
 		{
+			stopFade(spinSource);
 			spinSource.clip = spinSound;
 			spinSource.volume = 1f;
 			spinSource.Play();
@@ -117,6 +119,7 @@ namespace MelriRia
 
 		public void changeBackgroundMusic(AudioClip clip)
 		{
+			stopFade(backgroundSource);
 			backgroundSource.clip = clip;
 			backgroundSource.volume = 1f;
 			backgroundSource.Play();
@@ -143,8 +146,12 @@ namespace MelriRia
 			fadeVolume(backgroundSource, 1f, FADE_TIME, null);
 		}
 
+		/// <summary>
+		/// A fade replaces the one running on the same source, so an earlier fade-out can't stop it later.
+		/// </summary>
 		private void fadeVolume(AudioSource source, float volume, float time, System.Action onDone)
 		{
+			stopFade(source);
 			if (time <= 0f)
 			{
 				source.volume = volume;
@@ -152,7 +159,15 @@ namespace MelriRia
 				return;
 			}
 			GoTweenConfig config = new GoTweenConfig().addTweenProperty(new FloatTweenProperty("volumeProp", volume, false));
-			Go.addTween(new GoTween(new AudioSourceTweenHelper(source), time, config, tween => { if (onDone != null) onDone(); }));
+			GoTween fade = new GoTween(new AudioSourceTweenHelper(source), time, config, tween => { if (onDone != null) onDone(); });
+			fadeBySource[source] = fade;
+			Go.addTween(fade);
+		}
+
+		private void stopFade(AudioSource source)
+		{
+			GoTween fade;
+			if (fadeBySource.TryGetValue(source, out fade)) fade.destroy();
 		}
 	}
 }
