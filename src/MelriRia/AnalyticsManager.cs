@@ -1,7 +1,11 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// Stand-in for the analytics service: each event is written to the log with its parameters.
+	/// </summary>
 	public class AnalyticsManager
 	{
 		private static readonly AnalyticsManager _sharedManager = new AnalyticsManager();
@@ -13,7 +17,7 @@ namespace MelriRia
 
 		public void reportEventWithStandardParameters(string eventName, Dictionary<string, string> parameters)
 		{
-			// placeholder: filled by issue 11
+			LogManager.sharedManager.Log("Analytics event " + eventName + ": " + string.Join(", ", parameters.Select(p => p.Key + "=" + p.Value)));
 		}
 	}
 }

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 namespace MelriRia
 {
 	public class DialogManager
@@ -9,10 +11,17 @@ namespace MelriRia
 			return _sharedManager;
 		}
 
+		/// <summary>
+		/// Opens the alert prefab, named for the screen that asks, with the title and message.
+		/// </summary>
 		public Dialog displayAlert(string screenName, string message, string title, string resourceRequestTag)
 		{
-			// placeholder: filled by issue 11
-			return null;
+			GameObject prefab = ResourceManager.sharedManager.LoadPrefab("DIALOG_ALERT", resourceRequestTag);
+			Dialog dialog = (Object.Instantiate(prefab) as GameObject).GetComponent<Dialog>();
+			dialog.name = screenName;
+			dialog.m_Title.text = title;
+			dialog.m_Message.text = message;
+			return dialog;
 		}
 	}
 }

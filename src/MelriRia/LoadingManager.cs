@@ -1,3 +1,5 @@
+using UnityEngine;
+
 namespace MelriRia
 {
 	/// <summary>
@@ -7,19 +9,34 @@ namespace MelriRia
 	{
 		private static readonly LoadingManager _sharedManager = new LoadingManager();
 
+		private LoadingScreen loadingScreen;
+
 		public static LoadingManager sharedManager()
 		{
 			return _sharedManager;
 		}
 
+		/// <summary>
+		/// Opens a new loading screen in place of any one still showing; it closes itself at the timeout.
+		/// </summary>
 		public void startLoading(float timeout, string loadingText)
 		{
-			// placeholder: filled by issue 10
+			stopLoading();
+			GameObject prefab = ResourceManager.sharedManager.LoadPrefab("SCREEN_LOADING", GameConfig.data.FIRST_STAGE);
+			loadingScreen = (Object.Instantiate(prefab) as GameObject).GetComponent<LoadingScreen>();
+			loadingScreen.timeout = timeout;
+			loadingScreen.LoadingText = loadingText;
+			// The screen calls onTimeout unchecked, and has already begun closing itself then.
+			loadingScreen.onTimeout += () => loadingScreen = null;
 		}
 
 		public void stopLoading()
 		{
-			// placeholder: filled by issue 10
+			if (loadingScreen != null)
+			{
+				loadingScreen.GetComponent<Screen>().Close();
+				loadingScreen = null;
+			}
 		}
 	}
 }

@@ -212,6 +212,8 @@ namespace MelriRia
             _screen.Close( closeWinScreenAndDestroyObject );
         }
 
+        private void startCloseCountDown() { RunCollectButtonScaleAnimation(); }
+
         private void RunUltraWinTitleScaleAnimation()
         {
             var previousScale = _ultraWinTitle.transform.localScale;
