@@ -7,9 +7,14 @@ using Xunit;
 /// <summary>Each test starts on an empty scene: the engine stand-in is static, so tests run one at a time.</summary>
 public abstract class EngineTest : IDisposable
 {
-	protected EngineTest() { Host.Reset(); }
+	protected EngineTest() { Dispose(); }
 
-	public void Dispose() { Host.Reset(); }
+	/// <summary>The ad stand-in keeps no video unless a test makes one available.</summary>
+	public void Dispose()
+	{
+		Host.Reset();
+		ChartboostSDK.Chartboost.hasRewardedVideo = false;
+	}
 
 	/// <summary>A new object under the given parent, as a prefab would hold it.</summary>
 	protected static GameObject Child(GameObject parent, string name)
