@@ -199,16 +199,21 @@ namespace UnityEngine
 			else Destroy(target);
 		}
 
+		// As in the engine, every OnDestroy of a destroyed hierarchy runs while its objects are still there.
 		static void Destroy(Object target)
 		{
 			if ((object)target == null || target.destroyed) return;
 			if (target is GameObject go)
 			{
-				foreach (Transform child in go.transform.children.ToList()) Destroy(child.gameObject);
-				foreach (Component c in go.components.ToList()) Destroy(c);
-				go.destroyed = true;
+				List<GameObject> dying = go.Hierarchy(true).ToList();
+				foreach (GameObject g in dying) g.destroyed = true;
+				foreach (MonoBehaviour b in dying.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList()) if (b.awoken) b.Call("OnDestroy");
+				foreach (GameObject g in dying)
+				{
+					foreach (Component c in g.components) c.destroyed = true;
+					objects.Remove(g);
+				}
 				go.transform.SetParent(null, false);
-				objects.Remove(go);
 			}
 			else if (target is Component component)
 			{
