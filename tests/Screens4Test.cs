@@ -246,12 +246,12 @@ public class Screens4Test : EngineTest
 		bool finished = false;
 		screen.onFinishSlideIn += () => finished = true;
 		Host.Step();
-		Assert.True(screen.transform.localPosition.y > 2f);
+		Assert.True(screen.transform.localPosition.x > 1f);
 		Host.Run(0.2f);
 		Assert.False(finished);
 		Host.Run(0.2f);
 		Assert.True(finished);
-		Assert.Equal(2f, screen.transform.localPosition.y, 3);
+		Assert.Equal(1f, screen.transform.localPosition.x, 3);
 	}
 
 	[Fact]

@@ -9,8 +9,7 @@ namespace MelriRia
 		//Chest
 		public tk2dSpriteAnimator m_Chest;
 		/// <summary>
-		/// Height of the chest above this item at Start; with the item's world y it is the lower limit for a swipe that
-		/// can cut, also after the screen has slid the bonus in.
+		/// World y of the chest at Start, used as the lower limit for a swipe that can cut.
 		/// </summary>
 		float chestY;
 		
@@ -54,7 +53,7 @@ namespace MelriRia
 			m_ropeGlowSpriteRenderer.color -=  new Color (0, 0, 0, m_ropeGlowSpriteRenderer.color.a);
 			m_coinsParticle.SetActive(false);
 
-			chestY = m_Chest.transform.position.y - transform.position.y;
+			chestY = m_Chest.transform.position.y;
 			rb = m_Chest.gameObject.GetComponent<Rigidbody2D>();
 	
 			// Each chest starts with a random x velocity in [-m_startVelocity, m_startVelocity],
@@ -104,7 +103,7 @@ namespace MelriRia
 			bool result = false;
 			
 			// At least one end of the swipe must be at or above the chest's starting height.
-			if(start.y >= chestY + transform.position.y || end.y >= chestY + transform.position.y){
+			if(start.y >= chestY || end.y >= chestY){
 				
 				// Прямое направление 
 				if(start.x <= m_Rope.transform.position.x){

@@ -4,13 +4,13 @@ using UnityEngine;
 namespace MelriRia
 {
 	/// <summary>
-	/// The panel every screen sits on: it slides in from above when it starts and then raises
+	/// The panel every screen sits on: it slides in from the side when it starts and then raises
 	/// onFinishSlideIn; Close slides it back out, calls onClose and destroys the screen's object.
 	/// </summary>
 	public class Screen : MonoBehaviour
 	{
 		private const float SLIDE_TIME = 0.3f;
-		private static readonly Vector3 SLIDE_OFFSET = new Vector3(0f, 10f, 0f);
+		private static readonly Vector3 SLIDE_OFFSET = new Vector3(20f, 0f, 0f);
 
 		public event Action onFinishSlideIn;
 
