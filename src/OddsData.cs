@@ -1,9 +1,27 @@
+using System.Collections.Generic;
+
 /// <summary>
-/// Odds of the symbols on one reel; SYMBOLS numbers the game's symbols.
+/// Odds of the symbols on one reel; SYMBOLS numbers the game's symbols. The animals come first, in
+/// the order SymbolSideBarSideExperience lists them, and index 15 is the mystery box Symbol.cs draws.
 /// </summary>
 public class OddsData
 {
 	public enum SYMBOLS
 	{
+		cheetah,
+		rhino,
+		hippo,
+		wolf,
+		crocodile,
+		gorilla,
+		ELEPHANT,
+		lion,
+		WILD,
+		BONUS,
+		SCATTER,
+		JACKPOT,
+		MYSTERY_BOX = 15
 	}
+
+	public List<SymbolOddsData> symbolOddsList = new List<SymbolOddsData>();
 }

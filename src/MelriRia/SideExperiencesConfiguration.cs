@@ -18,5 +18,7 @@ namespace MelriRia
 		public int numberOfRespins;
 		public List<string> stickySymbolsToStick = new List<string>();
 		public string[] SymbolsToChangeToOnSwap = new string[0];
+		public float symbolSwappingOdds;
+		public int[] symbolSwappingOddsPerNumberOfSymbols = new int[0];
 	}
 }

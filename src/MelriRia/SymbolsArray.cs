@@ -1,28 +1,38 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace MelriRia
 {
 	/// <summary>
-	/// The result symbols of a spin, reel by reel.
+	/// The result symbols of a spin, reel by reel; the part within the machine's dimensions is the
+	/// first numberOfRows cells of the first numberOfReels reels. The cells are the result set's own.
 	/// </summary>
 	public class SymbolsArray
 	{
+		private ResultSymbolData[][] symbols;
+		private int numberOfReels;
+		private int numberOfRows;
+
+		public SymbolsArray(ResultSymbolData[][] symbols, int numberOfReels, int numberOfRows)
+		{
+			this.symbols = symbols;
+			this.numberOfReels = numberOfReels;
+			this.numberOfRows = numberOfRows;
+		}
+
 		public ResultSymbolData[][] getResultSymbolsWithinDimensions()
 		{
-			// placeholder: filled by issue 1
-			return null;
+			return symbols.Take(numberOfReels).Select(reel => reel.Take(numberOfRows).ToArray()).ToArray();
 		}
 
 		public List<ResultSymbolData> getResultSymbolsList()
 		{
-			// placeholder: filled by issue 1
-			return null;
+			return symbols.SelectMany(reel => reel).ToList();
 		}
 
 		public List<ResultSymbolData> getResultSymbolsListWithinDimensions()
 		{
-			// placeholder: filled by issue 3
-			return null;
+			return getResultSymbolsWithinDimensions().SelectMany(reel => reel).ToList();
 		}
 	}
 }

@@ -1,5 +1,7 @@
 // Stand-in for the JSONObject asset (the asset is not here): JSON text read with System.Text.Json; a field is looked up
-// by name and read as a string or a number.
+// by name and read as a string, a number or a list.
+using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json;
 
 public class JSONObject
@@ -47,6 +49,9 @@ public class JSONObject
 	public string str { get { return element.ValueKind == JsonValueKind.String ? element.GetString() : null; } }
 
 	public float n { get { return f; } }
+
+	// Null when this is not an array.
+	public List<JSONObject> list { get { return element.ValueKind == JsonValueKind.Array ? element.EnumerateArray().Select(item => new JSONObject(item)).ToList() : null; } }
 
 	public float f { get { return element.ValueKind == JsonValueKind.Number ? element.GetSingle() : 0f; } }
 }
