@@ -16,6 +16,7 @@ namespace MelriRia
             _runStickyOnScatters = machineSettings.data.sideExperiencesConfiguration.runStickyOnScatters;
             _resultsCalculator = resultCalculator;
             _machineSettings = machineSettings;
+            _stickySymbolsOdds = new StickySymbolsSideExperienceOdds();
         }
 
         const int LINE_BET = 1;
