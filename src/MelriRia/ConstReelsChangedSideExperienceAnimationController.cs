@@ -1,17 +1,27 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// Shows the wilds over the reels changed during free spins until the reels stop.
+	/// </summary>
 	public class ConstReelsChangedSideExperienceAnimationController : MonoBehaviour
 	{
+		public List<GameObject> wildSymbols = new List<GameObject>();
+
 		public void destroyWildSymbols()
 		{
-			// placeholder: filled by issue 5
+			foreach (GameObject wildSymbol in wildSymbols)
+			{
+				Destroy(wildSymbol);
+			}
+			wildSymbols.Clear();
 		}
 
 		public void resetAnimations()
 		{
-			// placeholder: filled by issue 5
+			destroyWildSymbols();
 		}
 	}
 }

@@ -10,9 +10,12 @@ namespace MelriRia
 	{
 		public List<Symbol> symbolList = new List<Symbol>();
 
+		/// <summary>
+		/// Puts the object under the reel where it stands, so it stays and moves with the reel.
+		/// </summary>
 		public void addReelObject(GameObject reelObject)
 		{
-			// placeholder: filled by issue 7
+			reelObject.transform.parent = transform;
 		}
 	}
 }

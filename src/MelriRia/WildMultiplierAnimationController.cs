@@ -1,12 +1,22 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// Shows the multipliers over the wild multiplier symbols until the next reset.
+	/// </summary>
 	public class WildMultiplierAnimationController : MonoBehaviour
 	{
+		public List<GameObject> multiplierSymbols = new List<GameObject>();
+
 		public void resetAnimations()
 		{
-			// placeholder: filled by issue 5
+			foreach (GameObject multiplierSymbol in multiplierSymbols)
+			{
+				Destroy(multiplierSymbol);
+			}
+			multiplierSymbols.Clear();
 		}
 	}
 }
