@@ -43,16 +43,16 @@ static class ReelKit
 		return symbol;
 	}
 
-	/// <summary>Reels two units apart, each with its rows one unit apart downwards.</summary>
+	/// <summary>Reels two units apart from x = 1, each with its rows one unit apart downwards.</summary>
 	public static ReelSystem NewReels(int reels, int rows)
 	{
 		ReelSystem system = new GameObject("reels").AddComponent<ReelSystem>();
 		for (int r = 0; r < reels; r++)
 		{
 			Reel reel = new GameObject("reel" + r).AddComponent<Reel>();
-			reel.transform.position = new Vector3(2 * r, 0f, 0f);
+			reel.transform.position = new Vector3(2 * r + 1, 0f, 0f);
 			system.reelsList.Add(reel);
-			for (int row = 0; row < rows; row++) reel.symbolList.Add(NewSymbol(new Vector3(2 * r, -row, 0f)));
+			for (int row = 0; row < rows; row++) reel.symbolList.Add(NewSymbol(new Vector3(2 * r + 1, -row, 0f)));
 		}
 		return system;
 	}
