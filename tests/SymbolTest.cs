@@ -105,6 +105,7 @@ public class SymbolTest : EngineTest
 		Assert.Same(stacked, Symbol.getRandomSymbolWithMaxHeight(1, 1, heights));
 		stacked.odds = 0;
 		Assert.Null(Symbol.getRandomSymbolWithMaxHeight(1, 1, heights));
+		Assert.Same(limited, Symbol.getRandomSymbolWithMaxHeight(4, 1, heights));
 		Assert.Same(tall, Symbol.getRandomSymbolWithMaxHeight(1, 2, heights));
 
 		Assert.Equal(2, Symbol.getRandomSymbolWithMaxSize(false, MachineType.CLASSIC, 1, new List<int> { 0, 0, 7 }, heights));
