@@ -134,8 +134,8 @@ public class ReelHandlersTest : EngineTest
 		settings.data.sideExperiencesConfiguration.hasAllWaysWildSideExperience = true;
 		var handler = new ReelAllWaysWildSideExperience(settings);
 		const string marker = "freespins_start_animation_symbol_id";
-		ISpinResult Spin(params string[] reel0) => new SpinResult(new ResultSet {
-			actualSymbols = new[] { reel0.Select(id => new ResultSymbolData(id, 0)).ToArray() } });
+		ISpinResult Spin(params string[] reel0) => new SpinResult(new ResultSet(
+			new[] { reel0.Select(id => new ResultSymbolData(id, 0)).ToArray() }, 1, reel0.Length));
 		ISpinResult filled = Spin(marker, marker, marker), partly = Spin(marker, "a", marker);
 
 		Assert.False(handler.shouldAnimateReel(filled, filled, 0));
