@@ -1,11 +1,9 @@
+// Stand-in for the analytics service (not rebuilt here): each event is written to the log with its parameters.
 using System.Collections.Generic;
 using System.Linq;
 
 namespace MelriRia
 {
-	/// <summary>
-	/// Stand-in for the analytics service: each event is written to the log with its parameters.
-	/// </summary>
 	public class AnalyticsManager
 	{
 		private static readonly AnalyticsManager _sharedManager = new AnalyticsManager();
