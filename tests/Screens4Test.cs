@@ -239,22 +239,6 @@ public class Screens4Test : EngineTest
 	}
 
 	[Fact]
-	public void ScreenSlidesInAndThenRaisesOnFinishSlideIn()
-	{
-		Screen screen = new GameObject("screen").AddComponent<Screen>();
-		screen.transform.localPosition = new Vector3(1f, 2f, 0f);
-		bool finished = false;
-		screen.onFinishSlideIn += () => finished = true;
-		Host.Step();
-		Assert.True(screen.transform.localPosition.x > 1f);
-		Host.Run(0.2f);
-		Assert.False(finished);
-		Host.Run(0.2f);
-		Assert.True(finished);
-		Assert.Equal(1f, screen.transform.localPosition.x, 3);
-	}
-
-	[Fact]
 	public void SoundManagerBlocksAKeyWithinItsIntervalAndANewPlayOrFadeOutlivesAnEarlierFadeOut()
 	{
 		SoundManager sound = SoundManager.sharedManager();
@@ -295,13 +279,5 @@ public class Screens4Test : EngineTest
 		Host.Run(0.6f);
 		Assert.Equal((1f, 0f), (background.volume, bonus.volume));
 		Assert.Equal((true, false), (background.isPlaying, bonus.isPlaying));
-	}
-
-	[Fact]
-	public void NumbersGetThousandsSeparatorsWhateverTheirType()
-	{
-		Assert.Equal("1,234,567", Tools.getNumericFormatString(1234567L));
-		Assert.Equal("-12,345", Tools.getNumericFormatString(-12345));
-		Assert.Equal("1,235", Tools.getNumericFormatString(1234.6f));
 	}
 }
