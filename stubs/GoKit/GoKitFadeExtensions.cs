@@ -17,22 +17,18 @@ public static class GoKitFadeExtensions
 		return new GoTween(target, duration, new GoTweenConfig().addTweenProperty(new AlphaTweenProperty(endAlpha)), null);
 	}
 
-	sealed class AlphaTweenProperty : AbstractTweenProperty
+	// The colour's other channels stay as they are at each step.
+	sealed class AlphaTweenProperty : NamedTweenProperty<Color>
 	{
-		readonly NamedValue<Color> color;
+		internal AlphaTweenProperty(float endAlpha) : base("color", new Color(0f, 0f, 0f, endAlpha), false) { }
 
-		// The colour's other channels stay as they are at each step.
-		internal AlphaTweenProperty(float endAlpha)
+		internal override Color add(Color a, Color b) { return a + b; }
+
+		internal override Color lerp(Color a, Color b, float t)
 		{
-			color = new NamedValue<Color>("color", new Color(0f, 0f, 0f, endAlpha), false, null, (a, b, t) =>
-			{
-				Color value = color.value;
-				value.a = a.a + (b.a - a.a) * t;
-				return value;
-			});
+			Color color = value;
+			color.a = a.a + (b.a - a.a) * t;
+			return color;
 		}
-
-		internal override bool init(object target) { return color.init(target); }
-		internal override void tick(float t) { color.tick(t); }
 	}
 }

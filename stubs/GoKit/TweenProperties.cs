@@ -26,28 +26,28 @@ public abstract class AbstractTweenProperty
 }
 
 // A field or property of the target found by name and value type, moved from its value at the start to the end.
-sealed class NamedValue<T>
+public abstract class NamedTweenProperty<T> : AbstractTweenProperty
 {
 	readonly string name;
 	readonly T endValue;
 	readonly bool isRelative;
-	readonly Func<T, T, T> add;
-	readonly Func<T, T, float, T> lerp;
 	object target;
 	PropertyInfo property;
 	FieldInfo field;
 	T start, end;
 
-	internal NamedValue(string name, T endValue, bool isRelative, Func<T, T, T> add, Func<T, T, float, T> lerp)
+	internal NamedTweenProperty(string name, T endValue, bool isRelative)
 	{
 		this.name = name;
 		this.endValue = endValue;
 		this.isRelative = isRelative;
-		this.add = add;
-		this.lerp = lerp;
 	}
 
-	internal bool init(object target)
+	internal abstract T add(T a, T b);
+
+	internal abstract T lerp(T a, T b, float t);
+
+	internal override bool init(object target)
 	{
 		const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 		this.target = target;
@@ -70,59 +70,39 @@ sealed class NamedValue<T>
 		set { if (property != null) property.SetValue(target, value); else field.SetValue(target, value); }
 	}
 
-	internal void tick(float t) { value = lerp(start, end, t); }
+	internal override void tick(float t) { value = lerp(start, end, t); }
 }
 
-public class FloatTweenProperty : AbstractTweenProperty
+public class FloatTweenProperty : NamedTweenProperty<float>
 {
-	readonly NamedValue<float> named;
+	public FloatTweenProperty(string propertyName, float endValue, bool isRelative) : base(propertyName, endValue, isRelative) { }
 
-	public FloatTweenProperty(string propertyName, float endValue, bool isRelative)
-	{
-		named = new NamedValue<float>(propertyName, endValue, isRelative, (a, b) => a + b, (a, b, t) => a + (b - a) * t);
-	}
-
-	internal override bool init(object target) { return named.init(target); }
-	internal override void tick(float t) { named.tick(t); }
+	internal override float add(float a, float b) { return a + b; }
+	internal override float lerp(float a, float b, float t) { return a + (b - a) * t; }
 }
 
-public class IntTweenProperty : AbstractTweenProperty
+public class IntTweenProperty : NamedTweenProperty<int>
 {
-	readonly NamedValue<int> named;
+	public IntTweenProperty(string propertyName, int endValue, bool isRelative = false) : base(propertyName, endValue, isRelative) { }
 
-	public IntTweenProperty(string propertyName, int endValue, bool isRelative = false)
-	{
-		named = new NamedValue<int>(propertyName, endValue, isRelative, (a, b) => a + b, (a, b, t) => (int)Math.Round(a + (b - a) * (double)t));
-	}
-
-	internal override bool init(object target) { return named.init(target); }
-	internal override void tick(float t) { named.tick(t); }
+	internal override int add(int a, int b) { return a + b; }
+	internal override int lerp(int a, int b, float t) { return (int)Math.Round(a + (b - a) * (double)t); }
 }
 
-public class LongTweenProperty : AbstractTweenProperty
+public class LongTweenProperty : NamedTweenProperty<long>
 {
-	readonly NamedValue<long> named;
+	public LongTweenProperty(string propertyName, long endValue, bool isRelative) : base(propertyName, endValue, isRelative) { }
 
-	public LongTweenProperty(string propertyName, long endValue, bool isRelative)
-	{
-		named = new NamedValue<long>(propertyName, endValue, isRelative, (a, b) => a + b, (a, b, t) => a + (long)Math.Round((b - a) * (double)t));
-	}
-
-	internal override bool init(object target) { return named.init(target); }
-	internal override void tick(float t) { named.tick(t); }
+	internal override long add(long a, long b) { return a + b; }
+	internal override long lerp(long a, long b, float t) { return a + (long)Math.Round((b - a) * (double)t); }
 }
 
-public class ColorTweenProperty : AbstractTweenProperty
+public class ColorTweenProperty : NamedTweenProperty<Color>
 {
-	readonly NamedValue<Color> named;
+	public ColorTweenProperty(string propertyName, Color endValue, bool isRelative) : base(propertyName, endValue, isRelative) { }
 
-	public ColorTweenProperty(string propertyName, Color endValue, bool isRelative)
-	{
-		named = new NamedValue<Color>(propertyName, endValue, isRelative, (a, b) => a + b, Color.LerpUnclamped);
-	}
-
-	internal override bool init(object target) { return named.init(target); }
-	internal override void tick(float t) { named.tick(t); }
+	internal override Color add(Color a, Color b) { return a + b; }
+	internal override Color lerp(Color a, Color b, float t) { return Color.LerpUnclamped(a, b, t); }
 }
 
 public abstract class AbstractVector3TweenProperty : AbstractTweenProperty
