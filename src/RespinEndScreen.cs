@@ -22,7 +22,7 @@ public class RespinEndScreen : MonoBehaviour
 
     private const string WIN_AMOUNT_PROPERTY = "winAmountProperty";
     /// <summary>
-    /// Never set to true here, so the timed switch to close-on-tap always happens.
+    /// Set once close is armed, so the timed switch arms it only when no tap has done it.
     /// </summary>
     private bool isFunctionalityEnabled = false;
 
@@ -131,6 +131,8 @@ public class RespinEndScreen : MonoBehaviour
         
         m_CloseButton.OnClick += onCloseButtonClick;
         m_CollectButton.OnClick += onCloseButtonClick;
+
+        isFunctionalityEnabled = true;
     }
 
     private void closeWinScreenAndDestroyObject()

@@ -208,6 +208,7 @@ public class SideExperienceDisplayTest : EngineTest
 		Host.Run(1.1f);
 		screen.m_CloseButton.Press();
 		Assert.Equal("120", screen.winAmountText.text);
+		Host.Run(4.5f);
 		Assert.Equal(4, handedBack.Count);
 		screen.m_CollectButton.Press();
 		Host.Run(0.35f);
