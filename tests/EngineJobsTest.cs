@@ -29,7 +29,7 @@ public class EngineJobsTest : EngineTest
 	}
 
 	[Fact]
-	public void BackgroundChangerPutsFreeSpinArtAndRestoresTheLeftMarkerOnBoth()
+	public void BackgroundChangerPutsFreeSpinArtAndRestoresEachOriginal()
 	{
 		Sprite background = new Sprite("bg"), reels = new Sprite("reels"), left = new Sprite("left"), right = new Sprite("right");
 		GameObject root = Host.Prefab("Machine", prefab =>
@@ -58,7 +58,7 @@ public class EngineJobsTest : EngineTest
 		Assert.Same(background, Renderer("Background").sprite);
 		Assert.Same(reels, Renderer("Reels/ReelsBackground").sprite);
 		Assert.Same(left, Renderer("Payline_Indicator/Left").sprite);
-		Assert.Same(left, Renderer("Payline_Indicator/Right").sprite);
+		Assert.Same(right, Renderer("Payline_Indicator/Right").sprite);
 	}
 
 	[Fact]

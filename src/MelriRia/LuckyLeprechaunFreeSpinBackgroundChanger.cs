@@ -25,6 +25,8 @@ namespace MelriRia
 
 		private Sprite initialLineIndicatorImage;
 
+		private Sprite initialRightLineIndicatorImage;
+
 		private SpriteRenderer leftLineIndicatorSpriteRenderer;
 
 		private SpriteRenderer rightLineIndicatorSpriteRenderer;
@@ -39,9 +41,8 @@ namespace MelriRia
 			initialReelsBackgroundImage = reelsBackgroundSpriteRenderer.sprite;
 			leftLineIndicatorSpriteRenderer = base.transform.FindChild("Payline_Indicator/Left").GetComponent<SpriteRenderer>();
 			rightLineIndicatorSpriteRenderer = base.transform.FindChild("Payline_Indicator/Right").GetComponent<SpriteRenderer>();
-			// Only the left marker's sprite is kept, so restoring gives both markers the left
-			// one's original artwork.
 			initialLineIndicatorImage = leftLineIndicatorSpriteRenderer.sprite;
+			initialRightLineIndicatorImage = rightLineIndicatorSpriteRenderer.sprite;
 		}
 
 		public void ChangeBackground()
@@ -58,7 +59,7 @@ namespace MelriRia
 			backgroundSpriteRenderer.sprite = initialBackgroundImage;
 			reelsBackgroundSpriteRenderer.sprite = initialReelsBackgroundImage;
 			leftLineIndicatorSpriteRenderer.sprite = initialLineIndicatorImage;
-			rightLineIndicatorSpriteRenderer.sprite = initialLineIndicatorImage;
+			rightLineIndicatorSpriteRenderer.sprite = initialRightLineIndicatorImage;
 		}
 	}
 }
