@@ -167,6 +167,7 @@ public class Screens4Test : EngineTest
 		Host.Step();
 		Assert.Same(parent.transform, screen.transform.parent);
 		Assert.Equal("1,234,567", TextOf(screen.TextBonusWinObject));
+		Assert.Equal(1234567, screen.BonusWin);
 		Assert.Contains("bonus = 1234567", Host.Log);
 		Assert.False(spin.isPlaying);
 		Assert.True(Playing("Big_Win_Sound").isPlaying);

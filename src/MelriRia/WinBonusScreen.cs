@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using MelriRia;
 
@@ -53,7 +54,7 @@ public class WinBonusScreen : MonoBehaviour
 		{
 			get
 			{
-				return long.Parse(TextBonusWin.text);
+				return long.Parse(TextBonusWin.text, NumberStyles.AllowThousands, CultureInfo.InvariantCulture);
 			}
 			set
 			{
