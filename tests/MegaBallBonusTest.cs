@@ -6,7 +6,7 @@ using Xunit;
 
 public class MegaBallBonusTest : EngineTest
 {
-	int result = -1;
+	int result = -1, ends;
 	MegaBallBonus bonus;
 	GameObject ball;
 
@@ -38,7 +38,7 @@ public class MegaBallBonusTest : EngineTest
 			}
 		});
 		bonus = Object.Instantiate(prefab).GetComponent<MegaBallBonus>();
-		bonus.StartBonus(0, s => result = s);
+		bonus.StartBonus(0, s => { result = s; ends++; });
 		Host.Step();
 		ball = bonus.transform.Find("Ball(Clone)").gameObject;
 		return bonus.GetComponentsInChildren<MegaBallChest>();
@@ -87,7 +87,7 @@ public class MegaBallBonusTest : EngineTest
 	}
 
 	[Fact]
-	public void APressWhileTheBallDropsSpendsNothingAndALostBallGivesTheShotBackButNotThePegs()
+	public void APressWhileTheBallDropsSpendsNothingAndALostBallEndsItsRoundOnceAndTheLastOneEndsTheBonus()
 	{
 		Start(2);
 		Fire();
@@ -99,9 +99,16 @@ public class MegaBallBonusTest : EngineTest
 		ball.transform.position = new Vector3(0f, -1f);
 		Host.Step();
 		Assert.False(ball.activeSelf);
+		Assert.True(peg.activeSelf);
 		Fire();
 		Assert.Equal("0", Text(bonus.m_RoundsTextObject));
 		Assert.True(ball.activeSelf);
-		Assert.False(peg.activeSelf);
+
+		ball.transform.position = new Vector3(0f, -1f);
+		Host.Run(2.1f);
+		Fire();
+		Assert.Equal("0", Text(bonus.m_RoundsTextObject));
+		Assert.Equal(0, result);
+		Assert.Equal(1, ends);
 	}
 }

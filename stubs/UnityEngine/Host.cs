@@ -99,7 +99,7 @@ namespace UnityEngine
 				Time.time += seconds;
 				RunStarts();
 				foreach (MonoBehaviour b in Running()) b.Call("FixedUpdate");
-				foreach (Rigidbody2D body in Scene().SelectMany(go => go.GetComponents<Rigidbody2D>()).ToList()) body.Simulate(seconds);
+				foreach (Rigidbody2D body in Scene().Where(go => go.activeInHierarchy).SelectMany(go => go.GetComponents<Rigidbody2D>()).ToList()) body.Simulate(seconds);
 				RunStarts();
 				foreach (MonoBehaviour b in Running()) b.Call("Update");
 				foreach (Coroutine c in coroutines.ToList()) if (Ready(c)) Advance(c);

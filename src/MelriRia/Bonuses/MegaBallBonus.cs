@@ -115,11 +115,10 @@ namespace MelriRia.Bonuses
 				m_CanonObject.transform.eulerAngles = canonEulerAngles;
 			}
 			
-			// A ball that falls below y 0 without reaching a chest re-enables shooting, but the
-			// pegs stay hidden and the round is still spent.
-			if (ballObject.transform.position.y < 0) {
-				ballObject.SetActive(false);
-				gameStage = MegaBallStage.USER_INPUT;
+			// A dropping ball that falls below y 0 without reaching a chest ends its round, as a
+			// chest hit does.
+			if (gameStage == MegaBallStage.BALL_DROP && ballObject.transform.position.y < 0) {
+				startRound ();
 			}
 		}
 		#endregion
