@@ -78,10 +78,15 @@ public class CutTheRopeBonusTest : EngineTest
 	{
 		CutTheRopeBonusController bonus = Start();
 		CutTheRopeChestItem chest = bonus.m_chests[1];
+		Input.touches.Add(new Touch { phase = TouchPhase.Began, position = Pixel(1f, 0.5f) });
+		Host.Step();
+		Assert.Equal(new Vector2(1f, 0.5f), (Vector2)bonus.m_touchParticle.transform.position);
 		TouchSwipe(Pixel(1f, 0.5f), Pixel(3f, 0.2f));
 
 		Assert.False(chest.m_Rope.GetComponent<HingeJoint2D>().enabled);
-		Host.Run(0.5f);
+		Host.Run(0.25f);
+		Assert.InRange(chest.m_ropeNormalStateSpriteRenderer.color.a, 0.3f, 0.7f);
+		Host.Run(0.25f);
 		Assert.Equal(0f, chest.m_ropeNormalStateSpriteRenderer.color.a, 3);
 		Host.Run(1f);
 		Assert.False(chest.m_Rope.activeSelf);

@@ -46,9 +46,7 @@ namespace MelriRia
 		}
 		void Start()
 		{
-			// The result is alpha 255, not 1, because only a is changed by a value that puts it at
-			// 255.
-			m_ropeNormalStateSpriteRenderer.color += new Color (0, 0, 0, -m_ropeNormalStateSpriteRenderer.color.a+255);
+			m_ropeNormalStateSpriteRenderer.color += new Color (0, 0, 0, -m_ropeNormalStateSpriteRenderer.color.a+1);
 			// Subtracting the current alpha leaves the glow sprite fully clear.
 			m_ropeGlowSpriteRenderer.color -=  new Color (0, 0, 0, m_ropeGlowSpriteRenderer.color.a);
 			m_coinsParticle.SetActive(false);

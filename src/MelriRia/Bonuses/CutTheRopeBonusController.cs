@@ -105,10 +105,8 @@ namespace MelriRia.Bonuses
 				}
 
 				m_touchParticle.SetActive(true);
-				// The particle takes the raw screen position here, and only later is the value
-				// turned into world space for the cut test.
-				m_touchParticle.transform.position = touchStartPosition;
 				touchStartPosition = tk2dCamera.Instance.ScreenCamera.ScreenToWorldPoint( touchStartPosition );
+				m_touchParticle.transform.position = touchStartPosition;
 			}
 
 
