@@ -89,6 +89,7 @@ public class MoreCoinsScreenTest : EngineTest
 		Assert.True(player.didConnectToFB());
 		Assert.NotNull(player.getFacebookID());
 		Assert.Equal(200, facebookPaid);
+		Assert.Contains("Analytics event MORE_COINS_FACEBOOK_CONNECTED: Amount=200", Host.Log);
 		Assert.False(screen.m_FacebookButtonObject.activeSelf);
 
 		screen = Open();

@@ -222,7 +222,7 @@ namespace MelriRia
 		
 		void onFacebookButtonPress()
 		{
-			AnalyticsManager.sharedManager().reportEventWithStandardParameters(FACEBOOK_PRESS, new System.Collections.Generic.Dictionary<string, string> { { "Amount", Coins.ToString() } });
+			AnalyticsManager.sharedManager().reportEventWithStandardParameters(FACEBOOK_PRESS, new System.Collections.Generic.Dictionary<string, string> { { "Amount", FacebookCoins.ToString() } });
             FacebookManager.instance.login(_player as IFacebookData, OnFacebookLoginSuccess, OnFacebookLoginFail);
 		}
 		
@@ -237,22 +237,20 @@ namespace MelriRia
 		
 		void OnFacebookLoginSuccess()
 		{
-			AnalyticsManager.sharedManager().reportEventWithStandardParameters(FACEBOOK_CONNECTED, new System.Collections.Generic.Dictionary<string, string> { { "Amount", Coins.ToString() } });
+			AnalyticsManager.sharedManager().reportEventWithStandardParameters(FACEBOOK_CONNECTED, new System.Collections.Generic.Dictionary<string, string> { { "Amount", FacebookCoins.ToString() } });
 
             if (m_FacebookButtonObject!=null)
                 m_FacebookButtonObject.SetActive(!FacebookManager.instance.isLoggedIn());
 
 			if(mOnFacebookConnect != null)
 			{
-                // Pays the Facebook reward; the analytics event above reports the video amount,
-                // Coins.
                 mOnFacebookConnect(FacebookCoins);
 			}
 		}
 		
 		void OnFacebookLoginFail()
 		{
-			AnalyticsManager.sharedManager().reportEventWithStandardParameters(FACEBOOK_FAILED, new System.Collections.Generic.Dictionary<string, string> { { "Amount", Coins.ToString() } });
+			AnalyticsManager.sharedManager().reportEventWithStandardParameters(FACEBOOK_FAILED, new System.Collections.Generic.Dictionary<string, string> { { "Amount", FacebookCoins.ToString() } });
 
             if (m_FacebookButtonObject!=null)
                 m_FacebookButtonObject.SetActive(!FacebookManager.instance.isLoggedIn());
