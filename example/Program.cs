@@ -44,7 +44,11 @@ static class Program
 			SpinResult result = calculator.calculate(resultSet, LINE_BET, lines, new Jackpot(LINE_BET * lines), resultSet.SackWin);
 			result.isFreeSpin = totalBet == 0;
 			experiences.ForEach(experience => experience.ModifyResultSetAfterCalculation(resultSet, totalBet, false, result.winAmount));
-			if (sideBar.canCompleteExperience()) result.sideExperincesWins += sideBar.getReward();
+			if (sideBar.canCompleteExperience())
+			{
+				result.sideExperincesWins += sideBar.getReward();
+				sideBar.Reset();
+			}
 			if (result.freeSpins > 0)
 			{
 				freeSpinsLeft += result.freeSpins;
