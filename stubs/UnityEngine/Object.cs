@@ -82,7 +82,6 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
 		public void StopCoroutine(IEnumerator routine) { Host.StopCoroutine(this, routine); }
-		public void StopAllCoroutines() { Host.StopCoroutine(this, null); }
 		public void Invoke(string methodName, float time) { Host.Invoke(this, methodName, time); }
 
 		internal bool Call(string message, params object[] args)
