@@ -212,7 +212,10 @@ namespace MelriRia
             _screen.Close( closeWinScreenAndDestroyObject );
         }
 
-        private void startCloseCountDown() { RunCollectButtonScaleAnimation(); }
+        private void startCloseCountDown()
+        {
+            RunCollectButtonScaleAnimation();
+        }
 
         private void RunUltraWinTitleScaleAnimation()
         {

@@ -1,10 +1,10 @@
 namespace MelriRia
 {
-	public partial class SymbolSwappingSideExperience
-	{
-		private int getSymbolIdentifierForItemIdentifier(string itemIdentifier)
-		{
-			return resultCalculator.symbolIndexFromGameSymbolName(itemIdentifier);
-		}
-	}
+    public partial class SymbolSwappingSideExperience
+    {
+        private int getSymbolIdentifierForItemIdentifier(string itemIdentifier)
+        {
+            return resultCalculator.symbolIndexFromGameSymbolName(itemIdentifier);
+        }
+    }
 }
