@@ -162,7 +162,7 @@ namespace UnityEngine
 
 		internal static void StopCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			foreach (Coroutine c in coroutines.Where(c => c.owner == (object)owner && (routine == null || c.routine == routine))) c.done = true;
+			foreach (Coroutine c in coroutines.Where(c => c.owner == (object)owner && c.routine == routine)) c.done = true;
 		}
 
 		static bool Ready(Coroutine c)
