@@ -39,5 +39,10 @@ public class LoadingScreenTest : EngineTest
 		Host.Run(3f);
 		Assert.True(screen == null);
 		Assert.Equal(1, timeouts);
+
+		screen = Object.Instantiate(ResourceManager.sharedManager.LoadPrefab("SCREEN_LOADING", GameConfig.data.FIRST_STAGE)).GetComponent<LoadingScreen>();
+		screen.timeout = 1;
+		Host.Run(1.5f);
+		Assert.True(screen == null);
 	}
 }

@@ -26,7 +26,7 @@ namespace MelriRia
 			loadingScreen = (Object.Instantiate(prefab) as GameObject).GetComponent<LoadingScreen>();
 			loadingScreen.timeout = timeout;
 			loadingScreen.LoadingText = loadingText;
-			// The screen calls onTimeout unchecked, and has already begun closing itself then.
+			// The screen has already begun closing itself when it raises onTimeout.
 			loadingScreen.onTimeout += () => loadingScreen = null;
 		}
 

@@ -66,9 +66,7 @@ namespace MelriRia
 
 		void onTimeoutReached()
 		{
-            // onTimeout has no null check, so at least one listener must be subscribed before the
-            // spinner runs out.
-            onTimeout();
+            if (onTimeout != null) onTimeout();
 			closeScreen();
 		}
 		
