@@ -54,6 +54,7 @@ public class PandaUltraWinScreenTest : EngineTest
 	{
 		Assert.True(screen._collectButton.isActiveAndEnabled);
 		screen._collectButton.Press();
+		screen._screenButton.Press();
 		Assert.False(screen._outerCoinSprayParticles.isPlaying);
 		Assert.Null(screen._outerCoinSprayParticles.transform.parent);
 		Host.Run(0.4f);

@@ -208,6 +208,7 @@ namespace MelriRia
             SoundManager.sharedManager().StopEffectLooped( _coinEffectAudioSource );
             // Unsubscribes so a second tap cannot close the screen twice.
             _collectButton.OnClick -= onCollectButtonPressed;
+            _screenButton.OnClick -= onCloseWinScreen;
             
             _screen.Close( closeWinScreenAndDestroyObject );
         }
