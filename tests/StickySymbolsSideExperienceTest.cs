@@ -47,6 +47,16 @@ public class StickySymbolsSideExperienceTest : EngineTest
 	}
 
 	[Fact]
+	public void ScattersOnTheLastFreeSpinExtendTheRun()
+	{
+		StickySymbolsSideExperience sticky = Sticky(false);
+		Spin(sticky, Fill("hippo", "SCATTER", (0, 0), (1, 1), (3, 2)));
+		Spin(sticky, Fill("hippo", "wolf", (2, 0)));
+		Spin(sticky, Fill("hippo", "SCATTER", (0, 0), (1, 1), (3, 2)));
+		Assert.Equal("wolf", Spin(sticky, Fill("rhino")).actualSymbols[2][0].itemIdentifier);
+	}
+
+	[Fact]
 	public void AtTheEndOfARespinRunStickySymbolsTurnAndCarryTheLineWin()
 	{
 		StickySymbolsSideExperience sticky = Sticky(true);

@@ -150,6 +150,7 @@ namespace MelriRia
             if(_freeSpinResult.hasScatter && _runStickyOnScatters) {
                 _scatterSpins = _scatterSpins + _freeSpinResult.freeSpins;
                 _hasFreeSpins = true;
+                _endScatterExperience = false;
             }
 
             if(origalLinesResult.hasRespin) {
