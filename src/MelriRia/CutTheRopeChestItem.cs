@@ -60,7 +60,7 @@ namespace MelriRia
 	
 			Coroutine addingForceCoroutine = StartCoroutine (addForceCoroutine());
 
-			Coroutine ropeGlowCoroutine = StartCoroutine (playRopeGlowAnimationCoroutine());
+			StartRopeGlowAnimation();
 			
 		}
 
