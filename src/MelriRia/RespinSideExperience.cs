@@ -163,7 +163,7 @@ namespace MelriRia
 				}
 
 				//Assign 0-3 symbols to be respin symbols
-				for (int i = 0; i < Random.Range(0, 4); i++)
+				for (int i = 0, extraSymbols = Random.Range(0, 4); i < extraSymbols; i++)
 				{
 
 					int j = Random.Range(0, respinSymbolsNumber);
