@@ -14,21 +14,17 @@ public class CloudRow : MonoBehaviour
 	private void Awake()
 	{
 		// Only children present at Awake are wired; clouds added later never report presses.
-		this.cloudList = base.GetComponentsInChildren<Cloud>();
-		Cloud[] array = this.cloudList;
-		for (int i = 0; i < array.Length; i++)
+		this.cloudList = GetComponentsInChildren<Cloud>();
+		foreach (Cloud cloud in this.cloudList)
 		{
-			Cloud cloud = array[i];
-			cloud.onCloudPress = (Action<Cloud>)Delegate.Combine(cloud.onCloudPress, new Action<Cloud>(this.OnCloudPressed));
+			cloud.onCloudPress += this.OnCloudPressed;
 		}
 	}
 
 	private void OnCloudPressed(Cloud pressedCloud)
 	{
-		Cloud[] array = this.cloudList;
-		for (int i = 0; i < array.Length; i++)
+		foreach (Cloud cloud in this.cloudList)
 		{
-			Cloud cloud = array[i];
 			if (cloud != pressedCloud)
 				cloud.Disable();
 		}
@@ -46,20 +42,16 @@ public class CloudRow : MonoBehaviour
 
 	public void Enable()
 	{
-		Cloud[] array = this.cloudList;
-		for (int i = 0; i < array.Length; i++)
+		foreach (Cloud cloud in this.cloudList)
 		{
-			Cloud cloud = array[i];
 			cloud.Enable();
 		}
 	}
 
 	public void Disable()
 	{
-		Cloud[] array = this.cloudList;
-		for (int i = 0; i < array.Length; i++)
+		foreach (Cloud cloud in this.cloudList)
 		{
-			Cloud cloud = array[i];
 			cloud.Disable();
 		}
 	}
@@ -79,10 +71,8 @@ public class CloudRow : MonoBehaviour
 	/// </summary>
 	public void ShowSelected(bool isEnabled)
 	{
-		Cloud[] array = this.cloudList;
-		for (int i = 0; i < array.Length; i++)
+		foreach (Cloud cloud in this.cloudList)
 		{
-			Cloud cloud = array[i];
 			cloud.ShowSelected(isEnabled);
 		}
 	}
