@@ -38,16 +38,15 @@ namespace MelriRia
 		/// True when every row of the reel carries the given item identifier; an empty array also
 		/// counts as true.
 		/// </summary>
-		private bool isReelScatter(ResultSymbolData[] resultSymbolData, string allseenSymbolIdentifier)
+		private bool isReelScatter(ResultSymbolData[] resultSymbolData, string markerSymbolIdentifier)
 		{
 			if (!_machineSettings.data.sideExperiencesConfiguration.hasAllWaysWildSideExperience)
 			{
 				return true;
 			}
-			for (int i = 0; i < resultSymbolData.Length; i++)
+			foreach (ResultSymbolData rowSymbolData in resultSymbolData)
 			{
-				ResultSymbolData resultSymbolData2 = resultSymbolData[i];
-				if (resultSymbolData2.itemIdentifier != allseenSymbolIdentifier)
+				if (rowSymbolData.itemIdentifier != markerSymbolIdentifier)
 				{
 					return false;
 				}
@@ -66,10 +65,10 @@ namespace MelriRia
 			{
 				return true;
 			}
-			string text = "freespins_start_animation_symbol_id";
+			string markerSymbolIdentifier = "freespins_start_animation_symbol_id";
 			// Keeps the reel still only when this reel showed the marker id in every row on the
 			// previous spin and again on this spin; any other row on either spin makes it animate.
-			return (!isReelScatter(previousSpinResult.resultSet.actualSymbols[reelIndex], text) || !isReelScatter(currentSpinResult.resultSet.actualSymbols[reelIndex], text)) && true;
+			return !isReelScatter(previousSpinResult.resultSet.actualSymbols[reelIndex], markerSymbolIdentifier) || !isReelScatter(currentSpinResult.resultSet.actualSymbols[reelIndex], markerSymbolIdentifier);
 		}
 	}
 }

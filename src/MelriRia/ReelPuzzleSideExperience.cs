@@ -36,7 +36,7 @@ namespace MelriRia
 					// Parenting to the symbol's sprite makes the piece move with the reel.
 					component.gameObject.transform.parent = symbol.sprite.gameObject.transform;
 					// A z of -0.1 puts the piece just in front of the sprite.
-					component.transform.localPosition = default(Vector3) + new Vector3(0f, 0f, -0.1f);
+					component.transform.localPosition = new Vector3(0f, 0f, -0.1f);
 					component.setPuzzlePiece(puzzleSideExperienceSymbolData.puzzlePiece, puzzleSideExperienceSymbolData.puzzlePieceAtlas);
 					// The piece is tracked so Reset can destroy it later.
 					_puzzlePieces.Add(component.gameObject);
