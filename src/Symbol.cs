@@ -76,8 +76,8 @@ public class Symbol : MonoBehaviour {
 			symbolDimensionList.Add(symbolDimension);
 		}
 
-		var foo = symbolDimensionList.RemoveAll((x) => maxHeight < x.height && !x.isStack);
-		var bar = symbolDimensionList.RemoveAll((x) => 
+		symbolDimensionList.RemoveAll((x) => maxHeight < x.height && !x.isStack);
+		symbolDimensionList.RemoveAll((x) => 
 		{ 
 			bool listConfined = x.isLimitedToSpecificReels;
 			bool reelNotInList = !x.specificReelsList.Contains(reelNumber);

@@ -54,7 +54,7 @@ namespace MelriRia
 		{
 			this.GetComponent<tk2dSpriteAnimator>().Play();
 			// The clip is played under that key and blocked from replaying for 0.5s.
-			bool soundPlayed = SoundManager.sharedManager().playEffectAndBlockForInterval(symbolSound, "Sticky_KO_SFX_v2", .5f);
+			SoundManager.sharedManager().playEffectAndBlockForInterval(symbolSound, "Sticky_KO_SFX_v2", .5f);
 			yield break;
 		}
 	}

@@ -107,7 +107,7 @@ namespace MelriRia {
 				SoundHolder soundHolder = animationObject.GetComponent<SoundHolder>();
 				if (soundHolder != null && soundHolder.sound != null && soundShouldPlay) 
 				{
-					bool soundPlayed = SoundManager.sharedManager().playEffectAndBlockForInterval(soundHolder.sound, "Sticky_KO_SFX_v2", .5f);
+					SoundManager.sharedManager().playEffectAndBlockForInterval(soundHolder.sound, "Sticky_KO_SFX_v2", .5f);
 				}
 			}
 			// Set after Play, so it applies to the clip now current.

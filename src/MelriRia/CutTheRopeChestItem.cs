@@ -58,7 +58,7 @@ namespace MelriRia
 			// so the chests swing out of step.
 			rb.velocity = new Vector2( UnityEngine.Random.Range(-m_startVelocity, m_startVelocity), 0 );
 	
-			Coroutine addingForceCoroutine = StartCoroutine (addForceCoroutine());
+			StartCoroutine (addForceCoroutine());
 
 			StartRopeGlowAnimation();
 			
@@ -66,7 +66,7 @@ namespace MelriRia
 
 		public void StartRopeGlowAnimation(){
 			ropeGlowCoroutine = playRopeGlowAnimationCoroutine();
-			Coroutine c = StartCoroutine (ropeGlowCoroutine);
+			StartCoroutine (ropeGlowCoroutine);
 		}
 
 		IEnumerator playRopeGlowAnimationCoroutine(){
@@ -74,8 +74,8 @@ namespace MelriRia
 			ropeGlowFlow.autoRemoveOnComplete=false;
 			// One glow cycle fades in over 0 to 2s and out over 2 to 4s; the loop below restarts
 			// it every 4s.
-			GoTweenFlow flow1 = ropeGlowFlow.insert (0, m_ropeGlowSpriteRenderer.Fade (2, 1));
-			GoTweenFlow flow2 = ropeGlowFlow.insert (2, m_ropeGlowSpriteRenderer.Fade (2, 0));
+			ropeGlowFlow.insert (0, m_ropeGlowSpriteRenderer.Fade (2, 1));
+			ropeGlowFlow.insert (2, m_ropeGlowSpriteRenderer.Fade (2, 0));
 			ropeGlowFlow.play ();
 			while (!isRopeGlowFlowActive) {
 			yield return new WaitForSeconds (4);

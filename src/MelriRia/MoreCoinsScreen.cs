@@ -133,17 +133,17 @@ namespace MelriRia
                 case CBImpressionError.NoAdFound:
                     if (Chartboost.isAnyViewVisible() == false)
                     {
-                        Dialog dialog = DialogManager.sharedManager().displayAlert(SCREEN_MORE_COINS,
-                                                                                   "Sorry, no rewarded video is available at the moment. Please try again in a few hours.",
-                                                                                   "More Coins", GameConfig.data.FIRST_STAGE);
+                        DialogManager.sharedManager().displayAlert(SCREEN_MORE_COINS,
+                                                                   "Sorry, no rewarded video is available at the moment. Please try again in a few hours.",
+                                                                   "More Coins", GameConfig.data.FIRST_STAGE);
                     }
                     break;
                 default:
                     if (Chartboost.isAnyViewVisible() == false)
                     {
-                        Dialog dialog1 = DialogManager.sharedManager().displayAlert(SCREEN_MORE_COINS,
-                                                                                   "Sorry, no rewarded video is available at the moment. Please check your internet connection.",
-                                                                                   "More Coins", GameConfig.data.FIRST_STAGE);
+                        DialogManager.sharedManager().displayAlert(SCREEN_MORE_COINS,
+                                                                   "Sorry, no rewarded video is available at the moment. Please check your internet connection.",
+                                                                   "More Coins", GameConfig.data.FIRST_STAGE);
                     }
                     break;
             }

@@ -189,7 +189,7 @@ namespace MelriRia
         /// </summary>
         private void StopParticleSystem ( ParticleSystem particleSystem )
         {
-            CFX_AutoDestructShuriken autoDestruct = particleSystem.gameObject.AddComponent<CFX_AutoDestructShuriken>();
+            particleSystem.gameObject.AddComponent<CFX_AutoDestructShuriken>();
 
             particleSystem.Stop();
             particleSystem.gameObject.transform.parent = null;
@@ -230,7 +230,7 @@ namespace MelriRia
             _scaleAnimationTweenChain.append( _scaleToBigger );
             var _scaleToSmaller = _ultraWinTitle.transform.scaleTo( 1f, previousScale, false );
             _scaleToSmaller.easeType = GoEaseType.SineInOut;
-            var _scaleAnimationTweenAuxiliar = _scaleAnimationTweenChain.append(_scaleToSmaller);
+            _scaleAnimationTweenChain.append(_scaleToSmaller);
             _scaleAnimationTweenChain.play();
         }
 
@@ -248,7 +248,7 @@ namespace MelriRia
             _collectButton.transform.localScale = new Vector3 ( 0f, 0f, 1f );
 
             GoTweenChain tweenChain = new GoTweenChain();
-            var _button = tweenChain.append(_collectButton.transform.scaleTo(0.1f, new Vector3(1.1f, 1.1f, 1f), false))
+            tweenChain.append(_collectButton.transform.scaleTo(0.1f, new Vector3(1.1f, 1.1f, 1f), false))
 					  .append(_collectButton.transform.scaleTo(0.15f, new Vector3(0.9f, 0.9f, 1f), false))
 					  .append(_collectButton.transform.scaleTo(0.15f, new Vector3(1f, 1f, 1f), false));
 
@@ -295,7 +295,7 @@ namespace MelriRia
         private void RunSparksAnimation()
         {
             _sparkAnimation.gameObject.SetActive( true );
-            Coroutine sparksCoroutine = StartCoroutine( SparksCoroutine() );
+            StartCoroutine( SparksCoroutine() );
         }
 
         IEnumerator SparksCoroutine()
@@ -317,7 +317,7 @@ namespace MelriRia
             if( fireworksAlreadyTriggered ) return;
             fireworksAlreadyTriggered = true;
 
-            Coroutine sparksCoroutine = StartCoroutine( ShootFireworksCoroutine() );
+            StartCoroutine( ShootFireworksCoroutine() );
         }
         
         IEnumerator ShootFireworksCoroutine()

@@ -124,7 +124,7 @@ namespace MelriRia
             respinPlayer = startingObject.GetComponent<RespinAnimationRunner>();
             // setReelSystemForFrame has to be called first, or the runner gets a null reel system.
             respinPlayer.setReelSystemForAnimation(reelSystem);
-            Coroutine temp = StartCoroutine(respinPlayer.runEndOfFirstSpinAnimation());
+            StartCoroutine(respinPlayer.runEndOfFirstSpinAnimation());
             yield return new WaitForSeconds(1.0f);
 
         }

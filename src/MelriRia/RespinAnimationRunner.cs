@@ -34,9 +34,9 @@ namespace MelriRia
 
             GoTweenFlow goTweenFlow = new GoTweenFlow();
 
-            GoTweenFlow scaleInItem = goTweenFlow.insert(0, scaleIn);
-            GoTweenFlow fadeInItem = goTweenFlow.insert(0, fadeIn);
-            GoTweenFlow scaleOutItem = goTweenFlow.insert(0.3f, scaleOut);
+            goTweenFlow.insert(0, scaleIn);
+            goTweenFlow.insert(0, fadeIn);
+            goTweenFlow.insert(0.3f, scaleOut);
 
             goTweenFlow.play();
 
@@ -56,8 +56,8 @@ namespace MelriRia
 
             GoTweenFlow goTweenFlow = new GoTweenFlow();
 
-            GoTweenFlow scaleInItem = goTweenFlow.insert(0, scaleOut);
-            GoTweenFlow fadeInItem = goTweenFlow.insert(0, fadeOut);
+            goTweenFlow.insert(0, scaleOut);
+            goTweenFlow.insert(0, fadeOut);
 
             goTweenFlow.play();
 

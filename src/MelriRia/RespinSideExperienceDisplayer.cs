@@ -97,13 +97,13 @@ namespace MelriRia
 			// animation plays once, then the flag is cleared.
 			if (this.respinsLeft > 1 && this.shouldShowLastRunFlag)
 			{
-				var animLastRoutine = StartCoroutine(this.respinAnimationController.runRespinsLeftPopup(this.respinsLeft));
+				StartCoroutine(this.respinAnimationController.runRespinsLeftPopup(this.respinsLeft));
 			}
 			else if (this.respinsLeft == 1)
 			{
 				if (this.shouldShowLastRunFlag)
 				{
-					var animLastRoutine = StartCoroutine(this.respinAnimationController.animateLastRespin(this.respinsLeft));
+					StartCoroutine(this.respinAnimationController.animateLastRespin(this.respinsLeft));
 					this.shouldShowLastRunFlag = false;
 				}
 			}

@@ -240,8 +240,6 @@ namespace MelriRia
                 return;            
             }
 
-            ResultSymbolData[][] symbols = resultSet.actualSymbolsArray.getResultSymbolsWithinDimensions();
-
             for (var i = 0; i < _currentStickySymbols.Length; i++) {
                 for (var j = 0; j < _currentStickySymbols[0].Length; j++) {
                     if (!_currentStickySymbols[i][j].Equals(EMPTY)) {

@@ -160,9 +160,9 @@ namespace MelriRia
             // Each key is written with a default on first read, so a new machine starts with a
             // random symbol, the odds goal and zero progress.
             _currentSymbolToCollect = getAndSetIfNull(CURRENT_SYMBOL_TO_COLLECT + _machineTag, _GetRandomSymbol());
-            bool success = int.TryParse(getAndSetIfNull(CURRENT_GOAL + _machineTag, "" + _odds.goal), out _goal);
-            success = int.TryParse(getAndSetIfNull(NUMBER_OF_CURRENTLY_COLLECTED_SYMBOLS_STRING + _machineTag, "0"), out _currentNumberOfCollectedSymbols);
-            success = long.TryParse(getAndSetIfNull(CURRENT_REWARD_STRING + _machineTag, "0"), out _currentReward);
+            int.TryParse(getAndSetIfNull(CURRENT_GOAL + _machineTag, "" + _odds.goal), out _goal);
+            int.TryParse(getAndSetIfNull(NUMBER_OF_CURRENTLY_COLLECTED_SYMBOLS_STRING + _machineTag, "0"), out _currentNumberOfCollectedSymbols);
+            long.TryParse(getAndSetIfNull(CURRENT_REWARD_STRING + _machineTag, "0"), out _currentReward);
 
             _currentNumberOfCollectedSymbols = Mathf.Clamp(_currentNumberOfCollectedSymbols, 0, _goal);
         }

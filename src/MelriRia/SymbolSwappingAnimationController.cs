@@ -85,14 +85,13 @@ namespace MelriRia
         private IEnumerator runTransitionOnPosition(Vector3 position)
         {
             yield return new WaitForSeconds(transitionStartDelay);
-            GameObject transition = null;
-            transition = Instantiate(transitionPrefab);
+            GameObject transition = Instantiate(transitionPrefab);
             AudioClip sfx = transition.GetComponent<SoundHolder>().sound;
             if (sfx != null)
             {
                 // Passes a shared key and interval so that when several symbols swap at once, the
                 // transition sound is not started for each one.
-                bool played = SoundManager.sharedManager().playEffectAndBlockForInterval(sfx, transitionSoundKey, transitionSoundBlockInterval);
+                SoundManager.sharedManager().playEffectAndBlockForInterval(sfx, transitionSoundKey, transitionSoundBlockInterval);
             }
             transition.transform.position = position + new Vector3(0, 0, -transitionOffset);
             Destroy(transition,transitionLifeSpan);

@@ -140,14 +140,14 @@ namespace MelriRia.Bonuses
 
 				gameStage = MegaBallStage.BALL_DROP;
 
-				AudioSource src = SoundManager.sharedManager().playEffectFromClip(m_CanonShot);
+				SoundManager.sharedManager().playEffectFromClip(m_CanonShot);
 			}
 		}
 
 		public void onPegCollosion (MegaBallPeg peg)
 		{
 			// Pitch rises 5% per peg hit this round, e.g. the fourth hit plays at 1.15.
-			AudioSource src = SoundManager.sharedManager().playEffectFromClip(m_PegHit,1f+(float)pegHitCounter*0.05f);
+			SoundManager.sharedManager().playEffectFromClip(m_PegHit,1f+(float)pegHitCounter*0.05f);
 
 			peg.gameObject.SetActive (false);
 			pegHitCounter++;
@@ -246,7 +246,7 @@ namespace MelriRia.Bonuses
 		void finishBonus ()
 		{
 			this.gameStage = MegaBallStage.NONE;
-			Coroutine cr = StartCoroutine (finishRoutine ());
+			StartCoroutine (finishRoutine ());
 		}
 
 		IEnumerator finishRoutine ()

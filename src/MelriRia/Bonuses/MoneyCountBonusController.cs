@@ -106,7 +106,7 @@ namespace MelriRia.Bonuses
             {
                 iTextComponenetScoreAmountTextObject.text = j.xw(26102);
 
-                bool spriteChanged = m_moneyPileSprite.SetSprite(BILLS_PILE_SPRITE_NAMES[0]);
+                m_moneyPileSprite.SetSprite(BILLS_PILE_SPRITE_NAMES[0]);
 
                 // Upper bound is exclusive for integers, so 250 to 599 by default.
                 endWinAmount = UnityEngine.Random.Range(MIN_WIN_AMOUNT, MAX_WIN_AMOUNT);
@@ -135,19 +135,19 @@ namespace MelriRia.Bonuses
             // BILLS_PILE_SPRITE_NAMES needs at least six entries for five loops.
             if (amount < 300)
             {
-                Coroutine cr = StartCoroutine(playMachineAnimationWithPile(1, PlayAmountScaleAnimation));
+                StartCoroutine(playMachineAnimationWithPile(1, PlayAmountScaleAnimation));
             }
             else if (amount < 350)
             {
-                Coroutine cr = StartCoroutine(playMachineAnimationWithPile(2, PlayAmountScaleAnimation));
+                StartCoroutine(playMachineAnimationWithPile(2, PlayAmountScaleAnimation));
             }
             else if (amount < 400)
             {
-                Coroutine cr = StartCoroutine(playMachineAnimationWithPile(3, PlayAmountScaleAnimation));
+                StartCoroutine(playMachineAnimationWithPile(3, PlayAmountScaleAnimation));
             }
             else if (amount < 500)
             {
-                Coroutine cr = StartCoroutine(playMachineAnimationWithPile(4, PlayAmountScaleAnimation));
+                StartCoroutine(playMachineAnimationWithPile(4, PlayAmountScaleAnimation));
             }
             else
             {
@@ -249,7 +249,7 @@ namespace MelriRia.Bonuses
             m_Instructions.SetActive(false);
 
             // The first roll starts on its own after START_BONUS_DELAY.
-            Coroutine cr = StartCoroutine(tryTakeMoney());
+            StartCoroutine(tryTakeMoney());
         }
 
         IEnumerator tryTakeMoney()
