@@ -17,7 +17,7 @@ namespace MelriRia
 		public Dialog displayAlert(string screenName, string message, string title, string resourceRequestTag)
 		{
 			GameObject prefab = ResourceManager.sharedManager.LoadPrefab("DIALOG_ALERT", resourceRequestTag);
-			Dialog dialog = (Object.Instantiate(prefab) as GameObject).GetComponent<Dialog>();
+			Dialog dialog = Object.Instantiate(prefab).GetComponent<Dialog>();
 			dialog.name = screenName;
 			dialog.m_Title.text = title;
 			dialog.m_Message.text = message;

@@ -23,7 +23,7 @@ namespace MelriRia
 		{
 			stopLoading();
 			GameObject prefab = ResourceManager.sharedManager.LoadPrefab("SCREEN_LOADING", GameConfig.data.FIRST_STAGE);
-			loadingScreen = (Object.Instantiate(prefab) as GameObject).GetComponent<LoadingScreen>();
+			loadingScreen = Object.Instantiate(prefab).GetComponent<LoadingScreen>();
 			loadingScreen.timeout = timeout;
 			loadingScreen.LoadingText = loadingText;
 			// The screen has already begun closing itself when it raises onTimeout.

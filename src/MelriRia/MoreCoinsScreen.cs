@@ -183,7 +183,7 @@ namespace MelriRia
 		public static MoreCoinsScreen Create(string resourceRequestTag, Player player, int videoReward,  int facebookReward, Action<int> onVideoSeen, Action<long> onFacebookConnect)
 		{
 			GameObject prefab = ResourceManager.sharedManager.LoadPrefab("SCREEN_MORE_COINS_2_MACHINE", resourceRequestTag);
-			GameObject panel = UnityEngine.Object.Instantiate(prefab) as GameObject;
+			GameObject panel = UnityEngine.Object.Instantiate(prefab);
 			
 			MoreCoinsScreen screenLogic = panel.GetComponent<MoreCoinsScreen>();
 			screenLogic.Construct(videoReward,  facebookReward, onVideoSeen, onFacebookConnect, player);

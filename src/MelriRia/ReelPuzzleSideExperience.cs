@@ -31,7 +31,7 @@ namespace MelriRia
 				{
 					PuzzleSideExperienceSymbolData puzzleSideExperienceSymbolData = (PuzzleSideExperienceSymbolData)sideExperienceSymbolData;
 					GameObject original = ResourceManager.sharedManager.LoadPrefab("Prefabs/Bonus_Games/Wilds/PuzzlePiece", PuzzleBag.PUZZLE_BAG_RESOURCE_REQUEST_TAG);
-					GameObject gameObject = UnityEngine.Object.Instantiate(original) as GameObject;
+					GameObject gameObject = UnityEngine.Object.Instantiate(original);
 					PuzzlePiece component = gameObject.GetComponent<PuzzlePiece>();
 					// Parenting to the symbol's sprite makes the piece move with the reel.
 					component.gameObject.transform.parent = symbol.sprite.gameObject.transform;

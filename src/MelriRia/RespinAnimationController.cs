@@ -112,7 +112,7 @@ namespace MelriRia
 
         private IEnumerator runFirstRespinAnimationFromRunner()
         {
-            startingObject = (GameObject)MonoBehaviour.Instantiate(startingRespinAnimationPrefab);
+            startingObject = MonoBehaviour.Instantiate(startingRespinAnimationPrefab);
             // The starting prefab needs a SoundHolder in its children, or this line fails; a null
             // clip just plays no sound.
             AudioClip soundToPlay = startingObject.GetComponentInChildren<SoundHolder>().sound;
@@ -136,7 +136,7 @@ namespace MelriRia
 			Reel reel = reelSystem.reelsList[2];
 			int symbolIndex = reelSystem.reelsList[0].symbolList.Count - 1;
 			
-            respinPopUpObject = (GameObject)MonoBehaviour.Instantiate(respinPopUpPrefab);
+            respinPopUpObject = MonoBehaviour.Instantiate(respinPopUpPrefab);
 			respinPopUpObject.transform.position = reel.symbolList[symbolIndex].gameObject.transform.position;
 
             respinPopUpObject.GetComponent<RespinPopup>().numOfSpinsLeft = respins;
@@ -211,7 +211,7 @@ namespace MelriRia
                 {
                     if (symbolsArray[i][j] != null)
                     {
-                        GameObject temp = MonoBehaviour.Instantiate(symbolToChangeToOnFinish) as GameObject;
+                        GameObject temp = MonoBehaviour.Instantiate(symbolToChangeToOnFinish);
                         // The new symbol is moved 0.1 toward the camera on z, so it draws over the
                         // sticky it replaces.
                         temp.transform.position = symbolsArray[i][j].transform.position + new Vector3(0,0,-0.1f);
@@ -264,7 +264,7 @@ namespace MelriRia
             // onCompletion.
             if (respinsWinAmount > 0 && isNeedToShowWinPopUp)
             {
-                GameObject temp = (GameObject)Instantiate(RespinEndScreenPrefab);
+                GameObject temp = Instantiate(RespinEndScreenPrefab);
                 RespinEndScreen endScreen = temp.GetComponent<RespinEndScreen>();
                 endScreen.onWinClose += delegate(){if (onCompletion != null) onCompletion(); };
                 endScreen.runScreenAnimation(respinsWinAmount);

@@ -72,7 +72,7 @@ namespace MelriRia
 			// RespinAnimationController.
 			GameObject respinExperiencePrefab = 
 				ResourceManager.sharedManager.LoadPrefab(A.j.xw(/*RESPIN_EXPERIENCE_STRING*/61551), this.machineSettings.MACHINE_TAG);
-			GameObject respinObj = (GameObject)Instantiate(respinExperiencePrefab);
+			GameObject respinObj = Instantiate(respinExperiencePrefab);
 			respinObj.transform.parent = this.gameObject.transform;
 			this.respinAnimationController = respinObj.GetComponent<RespinAnimationController>();
 			this.respinAnimationController.SetMachineSettings(this.machineSettings);

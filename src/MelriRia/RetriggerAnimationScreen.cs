@@ -19,7 +19,7 @@ namespace MelriRia
 		public static void Consturct(int freeSpins, GameObject parent, string machineTag){
 			
 			GameObject prefab = ResourceManager.sharedManager.LoadPrefab("ScreenRetriggerAnimation", machineTag);
-			GameObject panel = UnityEngine.Object.Instantiate (prefab) as GameObject;
+			GameObject panel = UnityEngine.Object.Instantiate (prefab);
 			
 			RetriggerAnimationScreen screenLogic = panel.GetComponent<RetriggerAnimationScreen>();
 

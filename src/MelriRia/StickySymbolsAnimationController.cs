@@ -53,7 +53,7 @@ namespace MelriRia
 						if (item.name.Equals(symbol.symbolName))
 						{
 							this.stickySymbolsOnScreen = true;
-							itemToAnimate = (GameObject)Instantiate(item);
+							itemToAnimate = Instantiate(item);
 							itemToAnimate.GetComponent<tk2dSpriteAnimator>().Play();
                             bool periodPassed = SoundManager.sharedManager().playEffectAndBlockForInterval(
                                 itemToAnimate.GetComponent<AnimatedStickySideExperienceSymbol>().symbolSound,
@@ -71,7 +71,7 @@ namespace MelriRia
 						// sticky-addition graphic.
 						if (!this.sideExperienceConfiguration.hasRespinSideExperience || symbol.column != 0)
 						{
-							GameObject stickyAdditionGraphic = (GameObject)Instantiate(this.stickyAdditionPrefab);
+							GameObject stickyAdditionGraphic = Instantiate(this.stickyAdditionPrefab);
 							AudioClip stickyAdditionSound = stickyAdditionGraphic.GetComponentInChildren<SoundHolder>().sound;
 							if (stickyAdditionSound != null)
 							{

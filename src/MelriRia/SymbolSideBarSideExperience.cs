@@ -120,7 +120,7 @@ namespace MelriRia
 
         float _ProgressComplete()
         {
-            return Mathf.Clamp((float)_currentNumberOfCollectedSymbols / (float)_goal, 0.0f, 1.0f);
+            return Mathf.Clamp((float)_currentNumberOfCollectedSymbols / _goal, 0.0f, 1.0f);
         }
 
         public bool canCompleteExperience()

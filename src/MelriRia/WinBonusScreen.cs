@@ -27,7 +27,7 @@ public class WinBonusScreen : MonoBehaviour
 		public static WinBonusScreen Create(string resourceRequestTag, GameObject parent) {
 			// Load prefab from screens bundle asset with given name and instantiate it under the parent
 			GameObject prefab = ResourceManager.sharedManager.LoadPrefab("WinBonusScreen", resourceRequestTag);
-			GameObject instantiatedPrefab = GameObject.Instantiate(prefab) as GameObject;
+			GameObject instantiatedPrefab = GameObject.Instantiate(prefab);
 			WinBonusScreen script = instantiatedPrefab.GetComponent<WinBonusScreen>();
 			script.Construct(resourceRequestTag);
 			instantiatedPrefab.transform.parent = parent.transform;

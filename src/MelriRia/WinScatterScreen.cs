@@ -65,7 +65,7 @@ public class WinScatterScreen : MonoBehaviour, IScatterWinScreen
 		{
 			// onClosePressed runs only after the close completes, but onComplete below runs at
 			// once, before the close finishes.
-			screen.Close(()=>{if (onClosePressed != null) ((Action)(onClosePressed))();SoundManager.sharedManager().playSpinSound();});
+			screen.Close(()=>{if (onClosePressed != null) onClosePressed();SoundManager.sharedManager().playSpinSound();});
 			if(onComplete != null)
 				onComplete(win);
 		}

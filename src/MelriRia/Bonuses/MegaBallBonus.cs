@@ -147,7 +147,7 @@ namespace MelriRia.Bonuses
 		public void onPegCollosion (MegaBallPeg peg)
 		{
 			// Pitch rises 5% per peg hit this round, e.g. the fourth hit plays at 1.15.
-			SoundManager.sharedManager().playEffectFromClip(m_PegHit,1f+(float)pegHitCounter*0.05f);
+			SoundManager.sharedManager().playEffectFromClip(m_PegHit,1f+pegHitCounter*0.05f);
 
 			peg.gameObject.SetActive (false);
 			pegHitCounter++;
