@@ -70,7 +70,7 @@ namespace MelriRia {
 			flow.insert(0, tweenSymbolScale(sprite.gameObject, 0, .5f, GoEaseType.BackIn));
 			foreach(Symbol symbol in _underlyingSymbols)
 			{
-				GoTweenFlow p1 = flow.insert(.5f, tweenSymbolScale(symbol.sprite.gameObject, 1, .5f, GoEaseType.BackOut));
+				flow.insert(.5f, tweenSymbolScale(symbol.sprite.gameObject, 1, .5f, GoEaseType.BackOut));
 				// Scale is zeroed before activating so the small symbols do not show at full size
 				// before their tween starts.
 				symbol.sprite.gameObject.transform.localScale = new Vector3(0,0);
