@@ -28,8 +28,8 @@ namespace MelriRia
 		private Action<int> mOnVideoSeen;
 		private Action<long> mOnFacebookConnect;
 		
-		private int mVideoReward1;
-		private int mFacebookReward1;
+		private int mCoins;
+		private int mFacebookCoins;
 
 		static readonly string SCREEN_MORE_COINS = "SCREEN_MORE_COINS";
 
@@ -42,28 +42,28 @@ namespace MelriRia
 		
 		private int Coins
 		{
-			get{ return mVideoReward1;}
+			get{ return mCoins;}
 			
 			set
 			{
-				mVideoReward1 = value;
+				mCoins = value;
 				if(mVideoReward != null)
 				{
-					mVideoReward.text = mVideoReward1.ToString();
+					mVideoReward.text = mCoins.ToString();
 				}
 			}
 		}
 
         private int FacebookCoins
 		{
-			get{ return mFacebookReward1;}
+			get{ return mFacebookCoins;}
 			
 			set
 			{
-                mFacebookReward1 = value;
+                mFacebookCoins = value;
 				if(mFacebookReward != null)
 				{
-					mFacebookReward.text = mFacebookReward1.ToString();
+					mFacebookReward.text = mFacebookCoins.ToString();
 				}
 			}
 		}
@@ -113,8 +113,8 @@ namespace MelriRia
         void Start() {
             // Re-assigns the values stored in Construct so the labels update once the components
             // are ready.
-            Coins = mVideoReward1;
-            FacebookCoins = mFacebookReward1;
+            Coins = mCoins;
+            FacebookCoins = mFacebookCoins;
         }
 
         private void OndidFailToLoadRewardedVideo(CBLocation cbLoc, CBImpressionError cbError)
@@ -160,7 +160,7 @@ namespace MelriRia
         {
         }
 
-        private void OnChartboostVideoSeen(CBLocation cbLoc, int reward1)
+        private void OnChartboostVideoSeen(CBLocation cbLoc, int reward)
         {
             LoadingManager.sharedManager().stopLoading();
             // Reports and pays the configured Coins value, not the reward amount that Chartboost

@@ -33,9 +33,9 @@ namespace MelriRia
 		
 		private IPlayer mPlayer;
 
-		private int mBronzeJp1;
-		private int mSilverJp1;
-		private int mGoldJp1;
+		private int mBronzeMinimumBet;
+		private int mSilverMinimumBet;
+		private int mGoldMinimumBet;
 		
 		private Action<int> mOnComplete;
 		private Screen mScreen;
@@ -80,21 +80,21 @@ namespace MelriRia
 					mBronzeBet.text = Tools.getNumericFormatString(jackpot.minimumBet);
 					// Selecting a tier passes its minimum bet to onComplete, not its jackpot
 					// amount.
-					mBronzeJp1 = jackpot.minimumBet;
+					mBronzeMinimumBet = jackpot.minimumBet;
 					mBronzeJp.text = Tools.getNumericFormatString(player.BronzeJackpot);
 					m_BronzeButton.OnClick+=  this.bronzeSelected;
 				}
 				else if(jackpot.jackpotType == eJackpotType.SILVER)
 				{
 					mSilverBet.text = Tools.getNumericFormatString(jackpot.minimumBet);
-					mSilverJp1 = jackpot.minimumBet;
+					mSilverMinimumBet = jackpot.minimumBet;
 					mSilverJp.text = Tools.getNumericFormatString(player.SilverJackpot);
 					m_SilverButton.OnClick+=  this.silverSelected;
 				}
 				else if(jackpot.jackpotType == eJackpotType.GOLD)
 				{
 					mGoldBet.text = Tools.getNumericFormatString(jackpot.minimumBet);
-					mGoldJp1 = jackpot.minimumBet;
+					mGoldMinimumBet = jackpot.minimumBet;
 					mGoldJp.text = Tools.getNumericFormatString(player.GoldJackpot);
 					m_GoldButton.OnClick+=  this.goldSelected;
 				}
@@ -111,19 +111,19 @@ namespace MelriRia
 
 		private void bronzeSelected()
 		{
-			mOnComplete(mBronzeJp1);
+			mOnComplete(mBronzeMinimumBet);
 			mScreen.Close();
 		}
 		
 		private void silverSelected()
 		{
-			mOnComplete(mSilverJp1);
+			mOnComplete(mSilverMinimumBet);
 			mScreen.Close();
 		}
 		
 		private void goldSelected()
 		{
-			mOnComplete(mGoldJp1);
+			mOnComplete(mGoldMinimumBet);
 			mScreen.Close();
 		}
 

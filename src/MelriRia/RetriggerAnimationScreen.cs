@@ -65,14 +65,14 @@ namespace MelriRia
 			GoTween fadeOutEffect = m_FreeSpins.Fade (FADE_OUT_DURATION, 0);
 			fadeOutEffect.easeType = GoEaseType.ExpoIn;
 
-			GoTweenConfig cofigX = new GoTweenConfig();
-			cofigX.addTweenProperty(positionTweenProperty);
-			cofigX.addTweenProperty(scaleTweenProperty);
+			GoTweenConfig config = new GoTweenConfig();
+			config.addTweenProperty(positionTweenProperty);
+			config.addTweenProperty(scaleTweenProperty);
 			
 			GoTween tween = new GoTween(
 				this.transform, 
 				ANIMATION_DURATION,
-				cofigX,
+				config,
 				null);
 			
 			Go.addTween(tween);

@@ -119,11 +119,11 @@ namespace MelriRia
 
             // Evaluates a copy with current sticky symbols applied, so scatter detection sees the
             // locked symbols without touching the real result yet.
-            ResultSet symbolWithStickyPort = resultSet.Clone();
+            ResultSet resultSetWithStickySymbols = resultSet.Clone();
 
-            AddStickySymbols(symbolWithStickyPort);
+            AddStickySymbols(resultSetWithStickySymbols);
 
-            _freeSpinResult = _resultsCalculator.calculate(symbolWithStickyPort, LINE_BET, FULL_LINE_BET, new Jackpot(LINE_BET), resultSet.SackWin);
+            _freeSpinResult = _resultsCalculator.calculate(resultSetWithStickySymbols, LINE_BET, FULL_LINE_BET, new Jackpot(LINE_BET), resultSet.SackWin);
 
             // The unmodified result decides whether a respin continues; a respin run ends on the
             // first spin without one.

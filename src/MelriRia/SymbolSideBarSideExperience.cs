@@ -31,7 +31,7 @@ namespace MelriRia
         
         SymbolSideBarSideExperienceOdds _odds = new SymbolSideBarSideExperienceOdds();
         int _goal = TARAGET_GOAL;
-        long _lineBet = FALLBACK_BET;
+        long _lastTotalBet = FALLBACK_BET;
 
         public static readonly string CURRENT_GOAL = "CurrentSymbolSideBarGoal";
         public static readonly string NUMBER_OF_CURRENTLY_COLLECTED_SYMBOLS_STRING = "NumberOfCurrentlyCollectedSymbolSideBar";
@@ -63,11 +63,11 @@ namespace MelriRia
         {
             if (totalBet == 0)
             {
-                totalBet = _lineBet;
+                totalBet = _lastTotalBet;
             }
             else
             {
-                _lineBet = totalBet;
+                _lastTotalBet = totalBet;
             }
 
             SymbolsArray symbolsArray = resultSet.actualSymbolsArray;
@@ -86,7 +86,7 @@ namespace MelriRia
         {
             // Each collected symbol adds the bet times the modifier, rounded up: bet 25 with
             // modifier 0.01 gives 0.25, rounded to 1.
-            long rewardPerSymbol = (long)Mathf.Ceil(_odds.totalBetModifier * _lineBet);
+            long rewardPerSymbol = (long)Mathf.Ceil(_odds.totalBetModifier * _lastTotalBet);
 
             foreach (var symbol in symbolsRewarded)
             {
@@ -100,17 +100,17 @@ namespace MelriRia
 			PlayerPreferencesWriter.SetString (NUMBER_OF_CURRENTLY_COLLECTED_SYMBOLS_STRING + _machineTag, "" + _currentNumberOfCollectedSymbols);
 			PlayerPreferencesWriter.SetString (CURRENT_REWARD_STRING + _machineTag, "" + _currentReward);
 
-            string nextSymbolToCollector = _currentSymbolToCollect;
+            string nextSymbolToCollect = _currentSymbolToCollect;
 
             // At full progress the next target is picked and saved now, while this result still
             // reports the current one.
             if (_ProgressComplete() == 1)
             {
-                nextSymbolToCollector = _GetRandomSymbol(_currentSymbolToCollect);
-                PlayerPreferencesWriter.SetString(CURRENT_SYMBOL_TO_COLLECT + _machineTag, nextSymbolToCollector);
+                nextSymbolToCollect = _GetRandomSymbol(_currentSymbolToCollect);
+                PlayerPreferencesWriter.SetString(CURRENT_SYMBOL_TO_COLLECT + _machineTag, nextSymbolToCollect);
             }
 
-            resultSet.AddSideExperienceResultData(new SymbolSideBarSideExperienceResultData(new SymbolSideExperienceData(_currentReward, _ProgressComplete(), _currentNumberOfCollectedSymbols, _goal, _odds.goal, _currentSymbolToCollect, nextSymbolToCollector)));
+            resultSet.AddSideExperienceResultData(new SymbolSideBarSideExperienceResultData(new SymbolSideExperienceData(_currentReward, _ProgressComplete(), _currentNumberOfCollectedSymbols, _goal, _odds.goal, _currentSymbolToCollect, nextSymbolToCollect)));
         }
 
         public void ModifyResultSetBeforeCalculation(ResultSet resultSet, long spinCount, bool stickyWilds, bool inFreeSpins)

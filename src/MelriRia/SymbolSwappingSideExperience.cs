@@ -47,12 +47,11 @@ namespace MelriRia
         }
 
         /// <summary>
-        /// Decides whether swapping is suppressed for this spin. Here shouldReplacesymbols set to
-        /// true means "do not swap".
+        /// Decides whether swapping is suppressed for this spin.
         /// </summary>
         public void ModifyResultSetBeforeCalculation(ResultSet resultSet, long spinCount,bool stickyWilds,bool inFreeSpins)
         {
-            shouldReplacesymbols = false;
+            isSwappingSuppressed = false;
             if (experiencesConfiguration.hasStickySymbolsSideExperience)
             {
                 if (experiencesConfiguration.runStickyOnScatters )
@@ -61,7 +60,7 @@ namespace MelriRia
                     // set, before the real scoring.
                     if (inFreeSpins || resultCalculator.calculate(resultSet, 1, 25, new Jackpot(1), resultSet.SackWin).hasScatter)
                     {
-                        shouldReplacesymbols = true;
+                        isSwappingSuppressed = true;
                     }
                 }
             }
@@ -75,7 +74,7 @@ namespace MelriRia
                     respinDelay = DELAY_AFTER_RESPIN + 1;
                 }
                 respinDelay--;
-                shouldReplacesymbols = true;
+                isSwappingSuppressed = true;
             }
         }
 
@@ -88,7 +87,7 @@ namespace MelriRia
         {
             if(calculateIfSymbolShouldBeSwapped())
             {
-                if (!shouldReplacesymbols)
+                if (!isSwappingSuppressed)
                 {
                     int symbolsToChange = calculateAmountOfSymbolsToChangeAccordingToOdds();
                     resultSymbols = resultSet.actualSymbolsArray.getResultSymbolsWithinDimensions();
@@ -100,9 +99,9 @@ namespace MelriRia
                     for (int i = 0; i < symbolsToChange; ++i)
                     {
                         bool symbolIsBeingChanged = false;
-                        int changedSymbolIndex = UnityEngine.Random.Range(0, numberOfReels);
-                        int rowIdex = UnityEngine.Random.Range(0, numberOfRows);
-                        foreach (ISideExperienceSymbolData sideExperincesSymbol in resultSymbols[changedSymbolIndex][rowIdex].sideExperiences)
+                        int reelIndex = UnityEngine.Random.Range(0, numberOfReels);
+                        int rowIndex = UnityEngine.Random.Range(0, numberOfRows);
+                        foreach (ISideExperienceSymbolData sideExperincesSymbol in resultSymbols[reelIndex][rowIndex].sideExperiences)
                         {
                             if (sideExperincesSymbol.type.Equals(SideExperienceDataType.SYMBOL_SWAPPING_EXPERIENCE))
                             {
@@ -113,10 +112,10 @@ namespace MelriRia
                         {
                             continue;
                         }
-                        resultSymbols[changedSymbolIndex][rowIdex].AddSideExperienceData(new SymbolSwappingSideExperienceSymbolData(true,resultSymbols[changedSymbolIndex][rowIdex].itemIdentifier,resultSymbols[changedSymbolIndex][rowIdex].symbolIdentifier));
+                        resultSymbols[reelIndex][rowIndex].AddSideExperienceData(new SymbolSwappingSideExperienceSymbolData(true,resultSymbols[reelIndex][rowIndex].itemIdentifier,resultSymbols[reelIndex][rowIndex].symbolIdentifier));
                         string newSymbol = symbolsToReplaceWith[UnityEngine.Random.Range(0, symbolsToReplaceWith.Length)];
-                        resultSet.actualSymbols[changedSymbolIndex][rowIdex].itemIdentifier = newSymbol;
-                        resultSet.actualSymbols[changedSymbolIndex][rowIdex].symbolIdentifier = getSymbolIdentifierForItemIdentifier(newSymbol);
+                        resultSet.actualSymbols[reelIndex][rowIndex].itemIdentifier = newSymbol;
+                        resultSet.actualSymbols[reelIndex][rowIndex].symbolIdentifier = getSymbolIdentifierForItemIdentifier(newSymbol);
                     }
                 }
             }
@@ -174,7 +173,7 @@ namespace MelriRia
 
         private ResultSymbolData[][] resultSymbols;
         private SpinResultsCalcualtor resultCalculator;
-        private bool shouldReplacesymbols;
+        private bool isSwappingSuppressed;
         private string[] symbolsToReplaceWith;
         private MachineSettings machineSettings;
         private SideExperiencesConfiguration experiencesConfiguration;

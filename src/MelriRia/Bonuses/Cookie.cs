@@ -149,11 +149,11 @@ namespace MelriRia.Bonuses
 			cookieText.gameObject.SetActive(true);
 			cookieButton.enabled = false;
 
-			string num = string.Empty;
+			string amountText = string.Empty;
 			// Zero or negative amounts leave the text empty.
 			if (0 < cookieData.winAmount)
 			{
-				num = cookieData.winAmount.ToString();
+				amountText = cookieData.winAmount.ToString();
 			}
 			
 			// VIP cookies give SPARK, END gives NONE, and any other type gives WIN.
@@ -168,7 +168,7 @@ namespace MelriRia.Bonuses
 			}
 			tk2dSprite ribbon = ribbonSprite.GetComponent<tk2dSprite>();
 			ribbon.GetComponent<Renderer>().enabled = true;
-			cookieText.text = num;
+			cookieText.text = amountText;
 			// Unlike the tween callbacks, this is called without a null check and runs at once,
 			// since there is no reveal animation.
 			onAnimationEnd();
@@ -198,11 +198,11 @@ namespace MelriRia.Bonuses
 		/// <summary>
 		/// Set only by the constructor; a CookieData never changes once built.
 		/// </summary>
-		private int _winKeks;
+		private int _winAmount;
 		public int winAmount 
 		{
-			get { return this._winKeks; }
-			private set { this._winKeks = value; }
+			get { return this._winAmount; }
+			private set { this._winAmount = value; }
 		}
 	}
 	
