@@ -2,7 +2,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Odds of the symbols on one reel; SYMBOLS numbers the game's symbols. The animals come first, in
-/// the order SymbolSideBarSideExperience lists them, and index 15 is the mystery box Symbol.cs draws.
+/// the order SymbolSideBarSideExperience lists them, and Symbol.cs draws MYSTERY_BOX through the
+/// mystery box.
 /// </summary>
 public class OddsData
 {

@@ -203,8 +203,8 @@ public class Symbol : MonoBehaviour {
 
         this.dimensions = heightConfiguration.getSymbolDimensionByItemId(((OddsData.SYMBOLS)symbolIndex).ToString());
 
-		// Index 15 is drawn through the mystery box only when the configuration has one.
-		if(heightConfiguration.hasMysteryBox && symbolIndex == 15) {
+		// The mystery box index is drawn through the mystery box only when the configuration has one.
+		if(heightConfiguration.hasMysteryBox && symbolIndex == (int)OddsData.SYMBOLS.MYSTERY_BOX) {
 			heightConfiguration.setMysteryBoxSprite(sprite, spriteToSet);
 		} else {
 			this.sprite.SetSprite(collection, spriteToSet);
