@@ -33,14 +33,14 @@ namespace MelriRia
 
 		private void Awake()
 		{
-			backgroundSpriteRenderer = base.transform.FindChild("Background").GetComponent<SpriteRenderer>();
+			backgroundSpriteRenderer = transform.FindChild("Background").GetComponent<SpriteRenderer>();
 			// Originals are captured once in Awake, so art set on these renderers later is not
 			// what RestoreBackground brings back.
 			initialBackgroundImage = backgroundSpriteRenderer.sprite;
-			reelsBackgroundSpriteRenderer = base.transform.FindChild("Reels/ReelsBackground").GetComponent<SpriteRenderer>();
+			reelsBackgroundSpriteRenderer = transform.FindChild("Reels/ReelsBackground").GetComponent<SpriteRenderer>();
 			initialReelsBackgroundImage = reelsBackgroundSpriteRenderer.sprite;
-			leftLineIndicatorSpriteRenderer = base.transform.FindChild("Payline_Indicator/Left").GetComponent<SpriteRenderer>();
-			rightLineIndicatorSpriteRenderer = base.transform.FindChild("Payline_Indicator/Right").GetComponent<SpriteRenderer>();
+			leftLineIndicatorSpriteRenderer = transform.FindChild("Payline_Indicator/Left").GetComponent<SpriteRenderer>();
+			rightLineIndicatorSpriteRenderer = transform.FindChild("Payline_Indicator/Right").GetComponent<SpriteRenderer>();
 			initialLineIndicatorImage = leftLineIndicatorSpriteRenderer.sprite;
 			initialRightLineIndicatorImage = rightLineIndicatorSpriteRenderer.sprite;
 		}

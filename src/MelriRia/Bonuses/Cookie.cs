@@ -58,7 +58,7 @@ namespace MelriRia.Bonuses
 		void Start () 
 		{
 			cookieText.gameObject.SetActive(false);
-			cookieButton.OnClick += new System.Action(OnCookieClick); 
+			cookieButton.OnClick += OnCookieClick;
 			tk2dSprite ribbon = ribbonSprite.GetComponent<tk2dSprite>();
 			ribbon.GetComponent<Renderer>().enabled = false;
 		}
