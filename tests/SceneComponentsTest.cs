@@ -4,7 +4,7 @@ using TMPro;
 using UnityEngine;
 using Xunit;
 
-public class EngineJobsTest : EngineTest
+public class SceneComponentsTest : EngineTest
 {
 	[Fact]
 	public void JarReportsEveryCollisionAndLionCoinOnlyTheFirstAfterThirtyFrames()

@@ -7,7 +7,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 using Screen = MelriRia.Screen;
 
-public class Screens4Test : EngineTest
+public class ScreensTest : EngineTest
 {
 	static tk2dUIItem Button(GameObject parent, string name) => Child(parent, name).AddComponent<tk2dUIItem>();
 
