@@ -23,7 +23,7 @@ public class SymbolSideBarSideExperienceTest : EngineTest
 		PlayerPreferencesWriter.SetString(SymbolSideBarSideExperience.CURRENT_GOAL + "A", "3");
 		PlayerPreferencesWriter.SetString(SymbolSideBarSideExperience.CURRENT_SYMBOL_TO_COLLECT + "A", "lion");
 		SymbolSideBarSideExperience sideBar = new SymbolSideBarSideExperience("A", new List<string> { "lion", "wolf" });
-		SymbolSideBarSideExperience other = new SymbolSideBarSideExperience("B", new List<string> { "lion" });
+		new SymbolSideBarSideExperience("B", new List<string> { "lion" });
 
 		ResultSet first = Grid("lion wolf lion", "hippo hippo hippo", "wolf wolf wolf", "lion lion lion");
 		sideBar.ModifyResultSetAfterCalculation(first, 250, false, 0);
