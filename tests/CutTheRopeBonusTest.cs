@@ -18,7 +18,7 @@ public class CutTheRopeBonusTest : EngineTest
 			c.m_touchParticle = Child(p, "touch");
 			c.m_cutTheRopeParticle = Child(p, "cutParticle");
 			c.m_winScreen = Child(p, "win");
-			Child(c.m_winScreen, "text").AddComponent<TextComponent>();
+			Text(c.m_winScreen, "text");
 			c.m_bush = Child(p, "bush");
 			c.m_chests = new[] { Chest(p, -2f), Chest(p, 2f) };
 		});

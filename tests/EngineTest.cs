@@ -23,4 +23,12 @@ public abstract class EngineTest : IDisposable
 		child.transform.SetParent(parent.transform, false);
 		return child;
 	}
+
+	/// <summary>A new child that shows text through the project's TextComponent.</summary>
+	protected static GameObject Text(GameObject parent, string name)
+	{
+		GameObject text = Child(parent, name);
+		text.AddComponent<MelriRia.TextComponent>();
+		return text;
+	}
 }

@@ -23,8 +23,8 @@ public class MegaBallBonusTest : EngineTest
 			b.m_BallSpawnAnchorObject = Child(b.m_CanonObject, "anchor");
 			b.m_BallSpawnAnchorObject.transform.localPosition = new Vector3(0f, 1f);
 			b.m_PegsContainerObject = Child(p, "pegs");
-			(b.m_ScoreTextObject = Child(p, "score")).AddComponent<TextComponent>();
-			(b.m_RoundsTextObject = Child(p, "rounds")).AddComponent<TextComponent>();
+			b.m_ScoreTextObject = Text(p, "score");
+			b.m_RoundsTextObject = Text(p, "rounds");
 			(b.m_UIObject = Child(p, "ui")).AddComponent<tk2dUIItem>();
 			b.m_StartingRounds = rounds;
 			b.m_PegHit = new AudioClip("peg");

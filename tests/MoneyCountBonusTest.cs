@@ -21,7 +21,7 @@ public class MoneyCountBonusTest : EngineTest
 			c.m_TakeWinDisableState = Child(p, "takeOff");
 			c.m_TryAgainDisableState = Child(p, "againOff");
 			c.m_Instructions = Child(p, "instructions");
-			(c.m_ScoreAmountTextObject = Child(p, "amount")).AddComponent<TextComponent>();
+			c.m_ScoreAmountTextObject = Text(p, "amount");
 			c.m_DarkenPanel = Child(p, "darken");
 			c.m_Machine = Child(p, "machine");
 			c.m_countAnimation = Child(p, "count").AddComponent<tk2dSpriteAnimator>();
@@ -32,7 +32,7 @@ public class MoneyCountBonusTest : EngineTest
 			for (int i = 0; i < 2; i++)
 			{
 				var slot = c.m_moneyCountBoardCountItems[i] = Child(p, "slot").AddComponent<MoneyCountBoardCountItem>();
-				(slot.m_amountTextObject = Child(slot.gameObject, "text")).AddComponent<TextComponent>();
+				slot.m_amountTextObject = Text(slot.gameObject, "text");
 				slot.m_redLine = Child(slot.gameObject, "line");
 			}
 		});

@@ -32,7 +32,7 @@ public class MoreCoinsScreenTest : EngineTest
 	{
 		GameObject button = Child(root, name);
 		button.AddComponent<tk2dUIItem>();
-		Child(button, "reward").AddComponent<TextComponent>();
+		Text(button, "reward");
 		return button;
 	}
 

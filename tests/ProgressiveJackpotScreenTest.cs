@@ -4,13 +4,6 @@ using Xunit;
 
 public class ProgressiveJackpotScreenTest : EngineTest
 {
-	static GameObject Text(GameObject root, string name)
-	{
-		GameObject text = Child(root, name);
-		text.AddComponent<TextComponent>();
-		return text;
-	}
-
 	static string Text(GameObject text) { return text.GetComponent<ITextComponent>().text; }
 
 	[Fact]

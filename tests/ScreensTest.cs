@@ -11,13 +11,6 @@ public class ScreensTest : EngineTest
 {
 	static tk2dUIItem Button(GameObject parent, string name) => Child(parent, name).AddComponent<tk2dUIItem>();
 
-	static GameObject Text(GameObject parent, string name)
-	{
-		GameObject text = Child(parent, name);
-		text.AddComponent<TextComponent>();
-		return text;
-	}
-
 	static string TextOf(GameObject text) => text.GetComponent<tk2dTextMesh>().text;
 
 	static void Sound(string path) => Host.AddResource(path, new AudioClip(path.Split('/').Last()));

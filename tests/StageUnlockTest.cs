@@ -19,7 +19,7 @@ public class StageUnlockTest : EngineTest
 		GameObject go = new GameObject("StageUnlock");
 		screen = go.AddComponent<StageUnlockScreen>();
 		screen.machineButton = Child(go, "Machine").AddComponent<tk2dUIItem>();
-		screen.progressTextObject = Child(go, "Progress").AddComponent<TextComponent>().gameObject;
+		screen.progressTextObject = Text(go, "Progress");
 		unlock = go.AddComponent<StageUnlock>();
 		unlock.Construct(stage, new Player(), () => closed++);
 		Host.Step();
